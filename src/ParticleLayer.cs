@@ -1,0 +1,33 @@
+using System;
+
+[System.Serializable]
+public class ParticleLayer : UnityEngine.MonoBehaviour
+{
+	public float layerhieght;
+	
+	private UnityEngine.Vector3 position;
+	
+	public ParticleLayer ()
+	{
+		layerhieght = 0;
+	}
+	public void  Update ()
+	{
+		var camera = ((UnityEngine.Component) UnityEngine.Camera.main).gameObject;
+		UnityEngine.Vector3 diff = camera.transform.position - ((UnityEngine.Component) this).transform.position;
+		// Only parented layers move, because the anchor is a point in the parent's local space.
+		if (((UnityEngine.Component) this).transform.parent)
+		{
+		// With the default height of 0 the layer sits at the stored local point; a negative height
+		// always applies and pushes the layer away from the camera.
+		if (diff.magnitude > layerhieght || layerhieght < 0)
+		{
+			((UnityEngine.Component) this).transform.position = ((UnityEngine.Component) this).transform.parent.TransformPoint (position) + diff.normalized * layerhieght;
+		}}
+	}
+	
+	public void  Main ()
+	{
+		position = ((UnityEngine.Component) this).transform.localPosition;
+	}
+}

@@ -1,0 +1,35 @@
+using UnityEngine;
+
+[System.Serializable]
+public class SpinningMoney : MonoBehaviour {
+	
+	// Update is called once per frame
+	public void Update () {
+		// Spins 270 degrees per second about Z.
+		transform.Rotate(new Vector3(0,0,270)*Time.deltaTime);
+		// Called every frame; the removal is timed from the first call, about 3 seconds after
+		// spawn.
+		Destroy(gameObject,3.0f);
+		
+	}
+	
+
+	
+	public void OnCollisionEnter(Collision collision) 
+	{
+		// Same tag list as the other bill scripts: the ground or a listed enemy removes it at
+		// once.
+		if(checked(  collision.gameObject.tag ==  "Ground"  ) || checked(  collision.gameObject.tag ==  "enemy1"  ) || checked(  collision.gameObject.tag ==  "enemy2"  ) || checked(  collision.gameObject.tag ==  "enemyAttacker"  ) || checked(  collision.gameObject.tag ==  "enemyAttacker_4"  ) || checked(  collision.gameObject.tag ==  "enemyAttackePrefab"  ) || checked(  collision.gameObject.tag ==  "enemyAttacker_2"  ) || checked(  collision.gameObject.tag ==  "enemyAttacker_3"  ) || checked(  collision.gameObject.tag ==  "enemyAttackerPrefab_1"  ) || checked(  collision.gameObject.tag ==  "enemyAttackerPrefab_2"  ) || checked(  collision.gameObject.tag ==  "enemyAttackerPrefab_3"  ) || checked(  collision.gameObject.tag ==  "enemyAttackerPrefab_4"  ) || checked(  collision.gameObject.tag ==  "enemyAttackerPrefab_5"  ))
+		{
+			Destroy(gameObject, 0);
+			
+		}
+		
+		
+		
+	}
+	
+
+	
+	
+}

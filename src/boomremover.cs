@@ -1,0 +1,67 @@
+using UnityEngine;
+using System.Collections;
+
+[System.Serializable]
+public class boomremover : MonoBehaviour {
+
+
+	public GameObject myBompPrefab;
+
+	public GameObject cookerPrefab;
+
+	// Update is called once per frame
+	public void Update () {
+
+		boomremover B = this;
+		// A new coroutine starts every frame until the first one removes this script after 1.5
+		// seconds.
+		B.StartCoroutine(B.Boom());
+
+
+
+
+	}
+
+
+	public void BCome()
+	{
+
+
+	}
+
+
+
+
+
+	public IEnumerator Boom () {
+
+		yield return new WaitForSeconds(1.5f);
+
+
+
+		// Removing the script ends further Update calls; the rest of this coroutine still runs
+		// this frame.
+		Destroy(this);//destroy this script
+		GameObject goInstanceBomb = (GameObject)Instantiate(myBompPrefab, transform.position, transform.rotation);
+
+
+		// Goes to every component on this object with a deadafterBoom method and raises an error
+		// if none has one.
+		SendMessage("deadafterBoom");  //send message after explosion 
+
+		//sound
+		bool BSoundd = true;
+	
+		// Requires an object tagged "ttp"; without one, FindWithTag returns null and this line
+		// throws.
+		GameObject.FindWithTag("ttp").SendMessage("Bsound",BSoundd, SendMessageOptions.DontRequireReceiver);
+
+	}
+
+
+
+
+
+
+
+}

@@ -1,0 +1,54 @@
+using UnityEngine;
+
+[System.Serializable]
+public class giftstatement : MonoBehaviour
+{
+	/// <summary>
+	/// Only 0, 1 and 2 have effects; the default of 3 still destroys the gift on pickup but grants
+	/// nothing.
+	/// </summary>
+	public int lucky = 3;
+	public GameObject luckyblood;
+	public GameObject luckyhan;
+
+	public virtual void  Update()
+	{
+	}
+
+	public virtual void  OnCollisionEnter(Collision collision)
+	{
+		// Touching the ground removes the gift without a reward.
+		if (collision.gameObject.tag == "Ground")
+			Destroy(gameObject, 0);
+
+		if (collision.gameObject.tag == "player")
+		{
+			// Destroy is deferred to the end of the frame, so the reward below still runs with
+			// this position.
+			Destroy(gameObject);
+
+			switch (lucky) {
+			case 0:
+				GameObject hanJump1 = (GameObject) Instantiate(luckyblood, transform.position, transform.rotation);
+				bool www = true;
+				GameObject.FindWithTag("player").SendMessage("PlusBlood", www, SendMessageOptions.DontRequireReceiver);
+				break;
+			case 1:
+				GameObject hanJump = (GameObject) Instantiate(luckyhan, transform.position, transform.rotation);
+				bool flg = true;
+				GameObject.FindWithTag("WeaponHan").SendMessage("HanPlus", flg, SendMessageOptions.DontRequireReceiver);
+				break;
+			case 2:
+				// Spawns the luckyhan effect for the bomb reward too.
+				GameObject hanJump2 = (GameObject) Instantiate(luckyhan, transform.position, transform.rotation);
+				bool ffff = true;
+				GameObject.FindWithTag("WeaponBoom").SendMessage("BoomPlus", ffff, SendMessageOptions.DontRequireReceiver);
+				break;
+			}
+		}
+	}
+
+	public virtual void  Main()
+	{
+	}
+}
