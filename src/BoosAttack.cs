@@ -177,7 +177,7 @@ public class BoosAttack : MonoBehaviour
    		yield return null;
 	}
     /// <summary>
-    /// Main is not a Unity message, so controller and man are only set if something else calls it.
+    /// The engine calls Main when the script is loaded, right after Awake; it sets controller and man.
     /// </summary>
     public void Main() 
     {

@@ -75,8 +75,7 @@ public class Boss3Hitbyplayer : MonoBehaviour
 			var guale = true;
 			GameObject.FindWithTag("hopeUdead").SendMessage("BossGuale",guale,SendMessageOptions.DontRequireReceiver);
 			animation.Stop();
-			// man is only set by Main, which Unity does not call. Something must call it before
-			// death.
+			// man is set by Main, which the engine calls when the script is loaded.
 			man.height = 0;
 			man.radius = 0;
 			animation.CrossFadeQueued("DeadForback", 0.1f, QueueMode.PlayNow);
