@@ -76,7 +76,7 @@ public class CSHittedByEnemy : MonoBehaviour
 	public void Lose(bool yes)
 	{
 		RuntimeServices.SetProperty(GameObject.FindWithTag("WeaponHan").GetComponent("HanbergerScript"), "enabled", false);
-		RuntimeServices.SetProperty(GameObject.FindWithTag("moneyGO").GetComponent("Money Script"), "enabled", false);
+		RuntimeServices.SetProperty(GameObject.FindWithTag("moneyGO").GetComponent("MoneyThrower2"), "enabled", false);
 		RuntimeServices.SetProperty(GameObject.FindWithTag("WeaponBoom").GetComponent("boomScript"), "enabled", false);
 		
 		losegame = true;
@@ -168,7 +168,7 @@ public class CSHittedByEnemy : MonoBehaviour
 				lifeNum = 0;
 				
 				RuntimeServices.SetProperty(GameObject.FindWithTag("WeaponHan").GetComponent("HanbergerScript"), "enabled", false);
-				RuntimeServices.SetProperty(GameObject.FindWithTag("moneyGO").GetComponent("Money Script"), "enabled", false);
+				RuntimeServices.SetProperty(GameObject.FindWithTag("moneyGO").GetComponent("MoneyThrower2"), "enabled", false);
 				RuntimeServices.SetProperty(GameObject.FindWithTag("WeaponBoom").GetComponent("boomScript"), "enabled", false);
 				Destroy(GameObject.FindWithTag("Weapon_Money"),0);
 				

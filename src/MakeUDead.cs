@@ -98,7 +98,7 @@ using System.Collections;
 		bool mm=true;
 		GameObject.FindWithTag("MainCamera").SendMessage("TriggerGameOver",mm,SendMessageOptions.DontRequireReceiver);
 		((Behaviour)GameObject.FindWithTag("WeaponHan").GetComponent("HanbergerScript")).enabled=false;
-		((Behaviour)GameObject.FindWithTag("moneyGO").GetComponent("Money Script")).enabled=false;
+		((Behaviour)GameObject.FindWithTag("moneyGO").GetComponent("MoneyThrower2")).enabled=false;
 		((Behaviour)GameObject.FindWithTag("WeaponBoom").GetComponent("boomScript")).enabled=false;//Disable other weaapon
 		// Only attackers 4 and 5 are removed here. The others are left in place.
 		Destroy(GameObject.FindWithTag("enemyAttacker_5"),0);
@@ -113,7 +113,7 @@ using System.Collections;
 	public void  BossGuale ( bool   guale ){
 		bossInfo=true;
 		((Behaviour)GameObject.FindWithTag("WeaponHan").GetComponent("HanbergerScript")).enabled=false;
-		((Behaviour)GameObject.FindWithTag("moneyGO").GetComponent("Money Script")).enabled=false;
+		((Behaviour)GameObject.FindWithTag("moneyGO").GetComponent("MoneyThrower2")).enabled=false;
 		((Behaviour)GameObject.FindWithTag("WeaponBoom").GetComponent("boomScript")).enabled=false;
 		bool oo=true;
 		GameObject.FindWithTag("Gift").SendMessage("Giftking",oo,SendMessageOptions.DontRequireReceiver);

@@ -91,7 +91,7 @@ public class MakeUDeadWithoutBoss : MonoBehaviour
 			bool ss = true;
 			GameObject.FindWithTag("player").SendMessage("PlayerWin", ss, SendMessageOptions.DontRequireReceiver);
 			((Behaviour) GameObject.FindWithTag("WeaponHan").GetComponent("HanbergerScript")).enabled = false;
-			((Behaviour) GameObject.FindWithTag("moneyGO").GetComponent("Money Script")).enabled = false;
+			((Behaviour) GameObject.FindWithTag("moneyGO").GetComponent("MoneyThrower2")).enabled = false;
 			((Behaviour) GameObject.FindWithTag("WeaponBoom").GetComponent("boomScript")).enabled = false;
 			// Destroy on null is tolerated, so these prefab tags may be absent, unlike the
 			// SendMessage targets.
@@ -117,7 +117,7 @@ public class MakeUDeadWithoutBoss : MonoBehaviour
 			bool ff = true;
 			GameObject.FindWithTag("MainCamera").SendMessage("TriggerGameOver", ff, SendMessageOptions.DontRequireReceiver);
 			((Behaviour) GameObject.FindWithTag("WeaponHan").GetComponent("HanbergerScript")).enabled = false;
-			((Behaviour) GameObject.FindWithTag("moneyGO").GetComponent("Money Script")).enabled = false;
+			((Behaviour) GameObject.FindWithTag("moneyGO").GetComponent("MoneyThrower2")).enabled = false;
 			((Behaviour) GameObject.FindWithTag("WeaponBoom").GetComponent("boomScript")).enabled = false;
 			// A delay of 0 still removes the object at the end of the frame, not immediately.
 			Destroy(GameObject.FindWithTag("enemyAttacker_5"), 0);
