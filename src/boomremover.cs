@@ -45,9 +45,8 @@ public class boomremover : MonoBehaviour {
 		GameObject goInstanceBomb = (GameObject)Instantiate(myBompPrefab, transform.position, transform.rotation);
 
 
-		// Goes to every component on this object with a deadafterBoom method and raises an error
-		// if none has one.
-		SendMessage("deadafterBoom");  //send message after explosion 
+		// Starts deadafterBoom's ShrinkRoutine, which shrinks the collider and removes the bomb.
+		SendMessage("ShrinkRoutine");  //send message after explosion 
 
 		//sound
 		bool BSoundd = true;
