@@ -52,6 +52,7 @@ public class innerGUI : MonoBehaviour
 	public virtual void OnGUI()
 	{
 		innerGUI thisInstance = this;
+		if (!Scorer.lihui) return;
 		GUI.Box(new Rect(0, 0, Screen.width / 4, Screen.height), string.Empty);
 		GUI.Box(new Rect(Screen.width / 1.3f, 0, Screen.width / 4, Screen.height), string.Empty);
 		GUI.Box(new Rect(Screen.width / 20, Screen.height / 3, Screen.width / 6.7f, Screen.height / 8), "Score");
