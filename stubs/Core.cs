@@ -193,10 +193,10 @@ namespace UnityEngine
 
 		static bool Runs(MonoBehaviour s) => !s.destroyed && s.enabled && s.gameObject.activeInHierarchy;
 
+		// Runs that many seconds of frames; they pass while the game is paused too.
 		public static void Run(float seconds)
 		{
-			double end = time + seconds - 1e-6;
-			while (time < end && !Application.hasQuit) Frame();
+			for (int n = (int)Math.Round(seconds / Time.frameStep); n > 0 && !Application.hasQuit; n--) Frame();
 		}
 
 		public static void Frame()
@@ -320,8 +320,11 @@ namespace UnityEngine
 
 		internal static void Destroy(Object obj, float t)
 		{
-			if (obj == null || obj.destroyed || destroys.Any(d => d.Key == obj)) return;
-			destroys.Add(new KeyValuePair<Object, double>(obj, time + t));
+			if (obj == null || obj.destroyed) return;
+			// A later call never postpones a pending destroy; an earlier due time wins.
+			int i = destroys.FindIndex(d => d.Key == obj);
+			if (i < 0) destroys.Add(new KeyValuePair<Object, double>(obj, time + t));
+			else if (time + t < destroys[i].Value) destroys[i] = new KeyValuePair<Object, double>(obj, time + t);
 		}
 
 		internal static void DestroyNow(Object obj)
