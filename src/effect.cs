@@ -242,6 +242,7 @@ public class effect : UnityEngine.MonoBehaviour {
                     // Time scale is reset to 1 before the scene load, so the next scene does not
                     // start frozen.
                     this.timescale = ((float)(1));
+                    UnityEngine.Time.timeScale = this.timescale;
                     this.pausealready = false;
                     UnityEngine.Application.LoadLevel("mianMenu");
                 }
