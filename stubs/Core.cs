@@ -315,7 +315,6 @@ namespace UnityEngine
 			}
 			r.wakeFrame = frameCount + 1;
 			r.wakeAt = r.routine.Current is WaitForSeconds w ? time + w.seconds : 0;
-			if (r.routine.Current is WaitForSeconds) r.wakeFrame = 0;
 		}
 
 		internal static void Destroy(Object obj, float t)
