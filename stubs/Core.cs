@@ -155,14 +155,20 @@ namespace UnityEngine
 		// Starts again from an empty world: no objects, scenes, prefs, input or time.
 		public static void Reset()
 		{
-			foreach (var g in objects.ToList()) DestroyNow(g);
-			objects.Clear(); routines.Clear(); destroys.Clear(); scenes.Clear(); log.Clear();
+			ClearScene();
+			scenes.Clear(); log.Clear();
 			pendingLevel = null; time = 0; frameCount = 0;
 			Time.timeScale = 1; Time.frameStep = 1 / 60f; Time.deltaTime = 0;
 			Application.loadedLevelName = ""; Application.hasQuit = false;
 			PlayerPrefs.DeleteAll(); Input.Clear(); GUI.Clear();
 			Screen.width = 1024; Screen.height = 768;
 			Random.seed = 0;
+		}
+
+		static void ClearScene()
+		{
+			foreach (var g in objects.ToList()) DestroyNow(g);
+			objects.Clear(); routines.Clear(); destroys.Clear();
 		}
 
 		public static void AddScene(string name, Action build) => scenes[name] = build;
@@ -235,8 +241,7 @@ namespace UnityEngine
 		{
 			string name = pendingLevel;
 			pendingLevel = null;
-			foreach (var g in objects.ToList()) DestroyNow(g);
-			objects.Clear(); routines.Clear(); destroys.Clear();
+			ClearScene();
 			Application.loadedLevelName = name;
 			Debug.Log("Loaded level " + name);
 			scenes.TryGetValue(name, out var build);
