@@ -113,7 +113,7 @@ public class CSHittedByEnemy : MonoBehaviour
 		}
 		
 		bool bbm = true;
-		GameObject.FindWithTag("MainCamera").SendMessage("BBC", bbm, SendMessageOptions.DontRequireReceiver);
+		GameObject.FindWithTag("MainCamera").SendMessage("TriggerGameOver", bbm, SendMessageOptions.DontRequireReceiver);
 	}
 	
 	public void PlusBlood(bool plusb)
@@ -211,7 +211,7 @@ public class CSHittedByEnemy : MonoBehaviour
 				}
 				
 				bool bbm = true;
-				GameObject.FindWithTag("MainCamera").SendMessage("BBC", bbm, SendMessageOptions.DontRequireReceiver);
+				GameObject.FindWithTag("MainCamera").SendMessage("TriggerGameOver", bbm, SendMessageOptions.DontRequireReceiver);
 				
 			}
 		}

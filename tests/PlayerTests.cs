@@ -326,6 +326,8 @@ public class PlayerTests : LevelTest
 		Assert.False(level.lihui);
 		Assert.Null(GameObject.FindWithTag("enemyAttacker_4"));
 		World.Run(1);
+		Assert.True(fx.GetComponent<GrayscaleEffect>().enabled);
+		Assert.True(Drawn("U Lose") && Drawn("Press Space to Replay"));
 		NoErrors();
 	}
 }
