@@ -62,6 +62,7 @@ public class bosshitbyplayer : MonoBehaviour
 		if(health<=0)
 		{
 		    var eak = true;
+			if(GameObject.FindWithTag("enemyWeapon"))
 			GameObject.FindWithTag("enemyWeapon").SendMessage("DisforBoss",eak,SendMessageOptions.DontRequireReceiver);
 			var eak2 = true;
 			GameObject.FindWithTag("hopeUdead").SendMessage("AddBossScore",eak2,SendMessageOptions.DontRequireReceiver);

@@ -113,12 +113,13 @@ public class BossTests : StageTest
 	}
 
 	[Theory]
-	[InlineData(typeof(BoosAttack), typeof(bosshitbyplayer), "health", true)]
-	[InlineData(typeof(ETAttack), typeof(EThitbyplayer), "EThealth", false)]
-	[InlineData(typeof(Boss3Attack), typeof(Boss3Hitbyplayer), "health", true)]
-	public void BossLosesOneToMoneyAndFiveToABombAndDiesOnceAtZero(Type attack, Type hits, string health, bool clearsEnemyWeapon)
+	[InlineData(typeof(BoosAttack), typeof(bosshitbyplayer), "health", true, false)]
+	[InlineData(typeof(ETAttack), typeof(EThitbyplayer), "EThealth", false, true)]
+	[InlineData(typeof(Boss3Attack), typeof(Boss3Hitbyplayer), "health", true, true)]
+	public void BossLosesOneToMoneyAndFiveToABombAndDiesOnceAtZero(Type attack, Type hits, string health, bool clearsEnemyWeapon, bool shotInFlight)
 	{
 		Stage(attack, hits);
+		if (!shotInFlight) UnityEngine.Object.Destroy(weapon);
 		var h = boss.GetComponent(hits);
 		var field = hits.GetField(health);
 		field.SetValue(h, 6);
