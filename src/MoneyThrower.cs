@@ -43,6 +43,7 @@ public class MoneyThrower : MonoBehaviour
 		// Local forward axis; with throwForce 20 the speed is 20 units per second.
 		instantiatedProjectile.velocity = transform.TransformDirection (new Vector3(0, 0, throwForce));
 		// Stops the projectile from hitting the thrower's own root collider.
+		if (transform.root.collider)
 		Physics.IgnoreCollision((Collider) RuntimeServices.Coerce(instantiatedProjectile.collider, typeof(Collider)), (Collider) RuntimeServices.Coerce(transform.root.collider, typeof(Collider)));
 		busy = false;
 	}

@@ -407,11 +407,13 @@ public class EnemyTests : StageTest
 		NoErrors();
 	}
 
-	[Fact]
-	public void ConditionalThrowerKeepsThrowingFromARootWithoutACollider()
+	[Theory]
+	[InlineData(typeof(ConditionalThrower))]
+	[InlineData(typeof(MoneyThrower))]
+	public void ThrowerKeepsThrowingFromARootWithoutACollider(Type kind)
 	{
-		ConditionalThrower w = null;
-		World.Build(() => { w = Make("thrower", typeof(ConditionalThrower)).GetComponent<ConditionalThrower>(); w.myMoneyPrefab = Shot("enemyWeapon"); });
+		GameObject w = null;
+		World.Build(() => { w = Make("thrower", kind); ((dynamic)w.GetComponent(kind)).myMoneyPrefab = Shot("enemyWeapon"); });
 		w.SendMessage("HitYou", true);
 		World.Run(0.7f);
 		w.SendMessage("HitYou", true);
@@ -420,8 +422,8 @@ public class EnemyTests : StageTest
 		NoErrors();
 	}
 
-	// Contacts that remove an object arrive before its first Update: once a delayed Destroy of an
-	// object is pending, the stand-in ignores a Destroy(obj, 0) of it.
+	// Contacts that remove an object arrive before its first Update: of a delayed Destroy and a
+	// Destroy(obj, 0), the stand-in keeps the earlier time.
 	[Theory]
 	[InlineData(typeof(PlayerHitProjectile))]
 	[InlineData(typeof(SpinningProjectile))]
