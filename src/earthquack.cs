@@ -12,16 +12,18 @@ public class earthquack : MonoBehaviour
 	public float decreasePercentage = 0.5F;
 	public float shakeSpeed = 55;
 	public int numberOfShakes = 3;
+	private bool shaking = false;
 
 	public virtual void  Update()
 	{
-		// Starts a new shake coroutine every frame. All running coroutines write the x position at
-		// the same time and each restores its own captured start x.
-		StartCoroutine_Auto(CameraShake());
+		// Starts a new shake once the last one has ended and put the camera back at its start x.
+		if (!shaking)
+			StartCoroutine_Auto(CameraShake());
 	}
 
 	public virtual IEnumerator  CameraShake()
 	{
+		shaking = true;
 		var startTime = Time.time;
 		var originalXPos = cam.transform.localPosition.x;
 		var shakes = numberOfShakes;
@@ -56,6 +58,7 @@ public class earthquack : MonoBehaviour
 		www = cam.transform.localPosition;
 		www.x = ww;
 		cam.transform.localPosition = www;
+		shaking = false;
 	}
 
 	public virtual void  Main()

@@ -123,7 +123,7 @@ public class BossTests : StageTest
 		var h = boss.GetComponent(hits);
 		var field = hits.GetField(health);
 		field.SetValue(h, 6);
-		World.Frame();
+		World.Run(0.5f);
 		Hit(boss, "Weapon_Money");
 		Assert.Equal(5, field.GetValue(h));
 		Assert.True(Anim(boss, "Touch"));
@@ -143,6 +143,7 @@ public class BossTests : StageTest
 		Assert.False(((Behaviour)h).enabled);
 		World.Run(0.5f);
 		Assert.Equal(1000, dead.score);
+		Assert.Equal(0, quake.cam.transform.localPosition.x);
 		NoErrors();
 	}
 
