@@ -81,7 +81,7 @@ public class EThitbyplayer : MonoBehaviour
 			man.height =0;
 			man.radius =0;
 			animation.CrossFadeQueued("DeadForback", 0.1f, QueueMode.PlayNow);
-			Destroy(GameObject.FindWithTag("bossWeapon"),0);
+			DestroyImmediate(GameObject.FindWithTag("bossWeapon"));
 			Destroy(GameObject.FindWithTag("bossWeapon"),0);
 			RuntimeServices.SetProperty(GetComponent("ETAttack"), "enabled", false);
 			RuntimeServices.SetProperty(GetComponent("EThitbyplayer"), "enabled", false);

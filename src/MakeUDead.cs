@@ -82,8 +82,8 @@ using System.Collections;
 		GameObject.FindWithTag("enemyAttacker_1").SendMessage("WeWin",m,SendMessageOptions.DontRequireReceiver);
 		GameObject.FindWithTag("enemyAttacker_2").SendMessage("WeWin",m,SendMessageOptions.DontRequireReceiver);
 		GameObject.FindWithTag("enemyAttacker_3").SendMessage("WeWin",m,SendMessageOptions.DontRequireReceiver);
-		GameObject.FindWithTag("enemyAttacker_4").SendMessage("WeWin",m,SendMessageOptions.DontRequireReceiver);
-		GameObject.FindWithTag("enemyAttacker_5").SendMessage("WeWin",m,SendMessageOptions.DontRequireReceiver);
+		if(GameObject.FindWithTag("enemyAttacker_4")) GameObject.FindWithTag("enemyAttacker_4").SendMessage("WeWin",m,SendMessageOptions.DontRequireReceiver);
+		if(GameObject.FindWithTag("enemyAttacker_5")) GameObject.FindWithTag("enemyAttacker_5").SendMessage("WeWin",m,SendMessageOptions.DontRequireReceiver);
 		timerleft=0;
 		bool	comeon=true;
 	    Bosschulai.SendMessage("ComeonBoss",comeon,SendMessageOptions.DontRequireReceiver);
@@ -146,9 +146,10 @@ using System.Collections;
 		 // the score and goes back to the menu.
 		 if(finalboss==false)
 		  { GUI.Box (new Rect(Screen.width/2-70,Screen.height/2-30,200,80),"U Win");
-	 // Either the button or the space key advances the game.
-	 if(GUI.Button (new Rect(Screen.width/2-50,Screen.height/2-10,162,42),"Press Space to Continue") || Input.GetKeyDown("space"))
+	 // Either the button or the space key advances the game, once: OnGUI runs several times a frame.
+	 if((GUI.Button (new Rect(Screen.width/2-50,Screen.height/2-10,162,42),"Press Space to Continue") || Input.GetKeyDown("space")) && !stopalready)
 		  {
+			stopalready=true;
 			if(level1==xx){
 			// The fade is started first. Winlevelto then waits 2 seconds, which gives the fade
 			// time to play before the scene changes.

@@ -156,14 +156,15 @@ public class MakeUDeadWithoutBoss : MonoBehaviour
 		if (level9 == flg)
 			GUI.Box(new Rect(Screen.width / 17, Screen.height / 1.5f, Screen.width / 7.6f, 20), "Level 9");
 
-		// Input.GetKeyDown is checked inside OnGUI, which runs several times per frame, so one key
-		// press can start the transition more than once.
+		// Input.GetKeyDown is checked inside OnGUI, which runs several times per frame, so
+		// stopalready lets one key press start the transition only once.
 		if (nextlevel == flg)
 		{
 			GUI.Box(new Rect(Screen.width / 2 - 70, Screen.height / 2 - 30, 200, 80), "U Win");
 
-			if (GUI.Button(new Rect(Screen.width / 2 - 50, Screen.height / 2 - 10, 162, 42), "Press Space to Continue") || Input.GetKeyDown("space"))
+			if ((GUI.Button(new Rect(Screen.width / 2 - 50, Screen.height / 2 - 10, 162, 42), "Press Space to Continue") || Input.GetKeyDown("space")) && !stopalready)
 			{
+				stopalready = true;
 				if (level1 == flg)
 				{
 					// fadeOut has no DontRequireReceiver option, so the main camera must have a

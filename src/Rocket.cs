@@ -33,7 +33,7 @@ public class Rocket : UnityEngine.MonoBehaviour
 	
 	public void  DetachEmitters ()
 	{
-		for (int index = 0; index < ((UnityEngine.Component) this).transform.childCount; index++)
+		for (int index = ((UnityEngine.Component) this).transform.childCount - 1; index >= 0; index--)
 		{
 			UnityEngine.Transform emitter = ((UnityEngine.Component) this).transform.GetChild (index);
 			if (emitter.particleEmitter != null)
