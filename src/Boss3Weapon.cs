@@ -43,7 +43,7 @@ public class Boss3Weapon : MonoBehaviour
 		// Velocity along local +Z at throwForce units per second.
 		instantiatedProjectile.velocity = transform.TransformDirection (new Vector3(0, 0, throwForce));
 		// Keeps the projectile from colliding with the thrower's root.
-		Physics.IgnoreCollision((Collider) RuntimeServices.Coerce(instantiatedProjectile.collider, typeof(Collider)), (Collider) RuntimeServices.Coerce(transform.root.collider, typeof(Collider)));
+		Physics.IgnoreCollision(instantiatedProjectile.collider, transform.root.collider);
 		busy = false;
 	}
 

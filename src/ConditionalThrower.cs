@@ -39,7 +39,7 @@ public class ConditionalThrower : MonoBehaviour
 		instantiatedProjectile.velocity = transform.TransformDirection (new Vector3(0, 0, throwForce));
 		// Without this check, a root with no collider would fail on the call below.
 		if (transform.root.collider)
-		Physics.IgnoreCollision((Collider) RuntimeServices.Coerce(instantiatedProjectile.collider, typeof(Collider)), (Collider) RuntimeServices.Coerce(transform.root.collider, typeof(Collider)));
+		Physics.IgnoreCollision(instantiatedProjectile.collider, transform.root.collider);
 		// Clears busy only after spawning, which allows the next queued throw.
 		busy = false;
 	}

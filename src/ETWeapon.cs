@@ -41,7 +41,7 @@ public class ETWeapon : MonoBehaviour
 		// Local +Y, not forward as in the other throwers.
 		instantiatedProjectile.velocity = transform.TransformDirection (new Vector3(0, throwForce, 0));
 		// Ignores the thrower's own root collider.
-		Physics.IgnoreCollision((Collider) RuntimeServices.Coerce(instantiatedProjectile.collider, typeof(Collider)), (Collider) RuntimeServices.Coerce(transform.root.collider, typeof(Collider)));
+		Physics.IgnoreCollision(instantiatedProjectile.collider, transform.root.collider);
 		busy = false;
 	}
 

@@ -19,9 +19,9 @@ public class Explosion : UnityEngine.MonoBehaviour
 		
 		// Children without a particle emitter are skipped; autodestruct removes an emitter once
 		// its particles die.
-		for (int index = 0; index < ((UnityEngine.Component) this).transform.childCount; index++)
+		for (int index = 0; index < transform.childCount; index++)
 		{
-			UnityEngine.Transform child = ((UnityEngine.Component) this).transform.GetChild (index);
+			UnityEngine.Transform child = transform.GetChild (index);
 			if (child.particleEmitter != null)
 			{
 				child.particleEmitter.emit = false;

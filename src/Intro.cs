@@ -8,7 +8,7 @@ public class Intro : UnityEngine.MonoBehaviour
 	/// </summary>
 	public void  Update ()
 	{
-		(((UnityEngine.Component) this).renderer.material.mainTexture as UnityEngine.MovieTexture).Play();
+		(renderer.material.mainTexture as UnityEngine.MovieTexture).Play();
 		StartCoroutine_Auto(LoadMainMenu());
 	}
 	

@@ -60,7 +60,7 @@ public class MainMenu : UnityEngine.MonoBehaviour
 		else
 			UnityEngine.Debug.Log ("StartMenuGUI : GUI Skin object missing!");
 		// A full-screen label draws the skin's background style behind every menu page.
-		UnityEngine.GUI.Label (new UnityEngine.Rect (0, 0, UnityEngine.Screen.width, UnityEngine.Screen.height), "", (UnityEngine.GUIStyle) "background");
+		UnityEngine.GUI.Label (new UnityEngine.Rect (0, 0, UnityEngine.Screen.width, UnityEngine.Screen.height), "", "background");
 		switch (mainmenuLevel)
 		{
 		case 1:
@@ -123,7 +123,7 @@ public class MainMenu : UnityEngine.MonoBehaviour
 				// The level loads 3 s after the click, which leaves time for the camera's fadeOut.
 				UnityEngine.Camera.main.SendMessage ("fadeOut");
 				
-				((UnityEngine.Component) this).SendMessage ("StartLevel");
+				SendMessage ("StartLevel");
 			}
 			
 			
@@ -147,7 +147,7 @@ public class MainMenu : UnityEngine.MonoBehaviour
 			{
 				UnityEngine.Camera.main.SendMessage ("fadeOut");
 				
-				((UnityEngine.Component) this).SendMessage ("StartLevel2");
+				SendMessage ("StartLevel2");
 			}
 			
 			

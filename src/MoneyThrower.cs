@@ -44,7 +44,7 @@ public class MoneyThrower : MonoBehaviour
 		instantiatedProjectile.velocity = transform.TransformDirection (new Vector3(0, 0, throwForce));
 		// Stops the projectile from hitting the thrower's own root collider.
 		if (transform.root.collider)
-		Physics.IgnoreCollision((Collider) RuntimeServices.Coerce(instantiatedProjectile.collider, typeof(Collider)), (Collider) RuntimeServices.Coerce(transform.root.collider, typeof(Collider)));
+		Physics.IgnoreCollision(instantiatedProjectile.collider, transform.root.collider);
 		busy = false;
 	}
 

@@ -13,21 +13,21 @@ public class ParticleLayer : UnityEngine.MonoBehaviour
 	}
 	public void  Update ()
 	{
-		var camera = ((UnityEngine.Component) UnityEngine.Camera.main).gameObject;
-		UnityEngine.Vector3 diff = camera.transform.position - ((UnityEngine.Component) this).transform.position;
+		var camera = UnityEngine.Camera.main.gameObject;
+		UnityEngine.Vector3 diff = camera.transform.position - transform.position;
 		// Only parented layers move, because the anchor is a point in the parent's local space.
-		if (((UnityEngine.Component) this).transform.parent)
+		if (transform.parent)
 		{
 		// With the default height of 0 the layer sits at the stored local point; a negative height
 		// always applies and pushes the layer away from the camera.
 		if (diff.magnitude > layerhieght || layerhieght < 0)
 		{
-			((UnityEngine.Component) this).transform.position = ((UnityEngine.Component) this).transform.parent.TransformPoint (position) + diff.normalized * layerhieght;
+			transform.position = transform.parent.TransformPoint (position) + diff.normalized * layerhieght;
 		}}
 	}
 	
 	public void  Main ()
 	{
-		position = ((UnityEngine.Component) this).transform.localPosition;
+		position = transform.localPosition;
 	}
 }

@@ -16,7 +16,7 @@ public class Rocket : UnityEngine.MonoBehaviour
 		UnityEngine.RaycastHit hit = default(UnityEngine.RaycastHit);
 		// The ray reaches only as far as the rocket covers this frame at its speed, so a hit means
 		// contact before the next update.
-		if (UnityEngine.Physics.Raycast (((UnityEngine.Component) this).transform.position, ((UnityEngine.Component) this).transform.forward, out hit, speed * UnityEngine.Time.deltaTime))
+		if (UnityEngine.Physics.Raycast (transform.position, transform.forward, out hit, speed * UnityEngine.Time.deltaTime))
 		{
 			if (explosion)
 			{
@@ -27,15 +27,15 @@ public class Rocket : UnityEngine.MonoBehaviour
 			// Emitters are unparented before Destroy so the trail fades out on its own instead of
 			// vanishing with the rocket.
 			DetachEmitters ();
-			UnityEngine.Object.Destroy (((UnityEngine.Component) this).gameObject);
+			UnityEngine.Object.Destroy (gameObject);
 		}
 	}
 	
 	public void  DetachEmitters ()
 	{
-		for (int index = ((UnityEngine.Component) this).transform.childCount - 1; index >= 0; index--)
+		for (int index = transform.childCount - 1; index >= 0; index--)
 		{
-			UnityEngine.Transform emitter = ((UnityEngine.Component) this).transform.GetChild (index);
+			UnityEngine.Transform emitter = transform.GetChild (index);
 			if (emitter.particleEmitter != null)
 			{
 				emitter.parent = null;

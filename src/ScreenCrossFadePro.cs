@@ -46,7 +46,7 @@ public class ScreenCrossFadePro : UnityEngine.MonoBehaviour
 			UnityEngine.Object.DestroyImmediate (GetComponent (typeof(UnityEngine.AudioListener)));
 		}
 		
-		((UnityEngine.Component) this).camera.enabled = false;
+		camera.enabled = false;
 	}
 	
 	public void  Update ()
@@ -69,7 +69,7 @@ public class ScreenCrossFadePro : UnityEngine.MonoBehaviour
 			UnityEngine.Camera camera2 = null;
 			
 			// Whichever camera is active now is faded out, and the other one takes over.
-			if (((UnityEngine.Component) cam1).gameObject.active)
+			if (cam1.gameObject.active)
 			{
 				camera1 = cam1;
 				camera2 = cam2;
@@ -80,23 +80,23 @@ public class ScreenCrossFadePro : UnityEngine.MonoBehaviour
 				camera2 = cam1;
 			}
 			
-			((UnityEngine.Component) this).transform.position = camera1.transform.position;
-			((UnityEngine.Component) this).transform.rotation = camera1.transform.rotation;
+			transform.position = camera1.transform.position;
+			transform.rotation = camera1.transform.rotation;
 			
-			((UnityEngine.Component) this).camera.clearFlags = camera1.clearFlags;
-			((UnityEngine.Component) this).camera.backgroundColor = camera1.backgroundColor;
-			((UnityEngine.Component) this).camera.nearClipPlane = camera1.nearClipPlane;
-			((UnityEngine.Component) this).camera.farClipPlane = camera1.farClipPlane;
-			((UnityEngine.Component) this).camera.fieldOfView = camera1.fieldOfView;
-			((UnityEngine.Component) this).camera.orthographic = camera1.orthographic;
-			((UnityEngine.Component) this).camera.orthographicSize = camera1.orthographicSize;
-			((UnityEngine.Component) this).camera.depth = camera2.depth + 1;
-			((UnityEngine.Component) this).camera.cullingMask = camera1.cullingMask;
+			camera.clearFlags = camera1.clearFlags;
+			camera.backgroundColor = camera1.backgroundColor;
+			camera.nearClipPlane = camera1.nearClipPlane;
+			camera.farClipPlane = camera1.farClipPlane;
+			camera.fieldOfView = camera1.fieldOfView;
+			camera.orthographic = camera1.orthographic;
+			camera.orthographicSize = camera1.orthographicSize;
+			camera.depth = camera2.depth + 1;
+			camera.cullingMask = camera1.cullingMask;
 			
-			((UnityEngine.Component) cam1).gameObject.active = !((UnityEngine.Component) cam1).gameObject.active;
-			((UnityEngine.Component) cam2).gameObject.active = !((UnityEngine.Component) cam2).gameObject.active;
+			cam1.gameObject.active = !cam1.gameObject.active;
+			cam2.gameObject.active = !cam2.gameObject.active;
 			
-			((UnityEngine.Component) this).camera.enabled = true;
+			camera.enabled = true;
 			
 			// Alpha falls from 1 to 0. With fadeTime 2 at 60 fps it drops about 0.0083 per frame,
 			// so the fade lasts roughly 120 frames.
@@ -109,7 +109,7 @@ public class ScreenCrossFadePro : UnityEngine.MonoBehaviour
 				yield return null;
 			}
 			
-			((UnityEngine.Component) this).camera.enabled = false;
+			camera.enabled = false;
 			
 			inProgress = false;
 		}

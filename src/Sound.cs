@@ -21,7 +21,7 @@ public class Sound : UnityEngine.MonoBehaviour {
     /// </summary>
     public virtual void Start() {
         int perfs = UnityEngine.PlayerPrefs.GetInt("music");
-        if (perfs == ((int)(1))) {
+        if (perfs == 1) {
             this.stopsound = true;
         }
         else {
@@ -35,11 +35,11 @@ public class Sound : UnityEngine.MonoBehaviour {
         if (UnityEngine.Input.GetButtonDown("soundstop")) {
             if (!this.stopsound) {
                 this.stopsound = true;
-                UnityEngine.PlayerPrefs.SetInt("music", ((int)(1)));
+                UnityEngine.PlayerPrefs.SetInt("music", 1);
             }
             else {
                 this.stopsound = false;
-                UnityEngine.PlayerPrefs.SetInt("music", ((int)(0)));
+                UnityEngine.PlayerPrefs.SetInt("music", 0);
             }
         }
         return;

@@ -19,7 +19,7 @@ public class SpinningMoney : MonoBehaviour {
 	{
 		// Same tag list as the other bill scripts: the ground or a listed enemy removes it at
 		// once.
-		if(checked(  collision.gameObject.tag ==  "Ground"  ) || checked(  collision.gameObject.tag ==  "enemy1"  ) || checked(  collision.gameObject.tag ==  "enemy2"  ) || checked(  collision.gameObject.tag ==  "enemyAttacker"  ) || checked(  collision.gameObject.tag ==  "enemyAttacker_4"  ) || checked(  collision.gameObject.tag ==  "enemyAttackePrefab"  ) || checked(  collision.gameObject.tag ==  "enemyAttacker_2"  ) || checked(  collision.gameObject.tag ==  "enemyAttacker_3"  ) || checked(  collision.gameObject.tag ==  "enemyAttackerPrefab_1"  ) || checked(  collision.gameObject.tag ==  "enemyAttackerPrefab_2"  ) || checked(  collision.gameObject.tag ==  "enemyAttackerPrefab_3"  ) || checked(  collision.gameObject.tag ==  "enemyAttackerPrefab_4"  ) || checked(  collision.gameObject.tag ==  "enemyAttackerPrefab_5"  ))
+		if(collision.gameObject.tag == "Ground" || collision.gameObject.tag == "enemy1" || collision.gameObject.tag == "enemy2" || collision.gameObject.tag == "enemyAttacker" || collision.gameObject.tag == "enemyAttacker_4" || collision.gameObject.tag == "enemyAttackePrefab" || collision.gameObject.tag == "enemyAttacker_2" || collision.gameObject.tag == "enemyAttacker_3" || collision.gameObject.tag == "enemyAttackerPrefab_1" || collision.gameObject.tag == "enemyAttackerPrefab_2" || collision.gameObject.tag == "enemyAttackerPrefab_3" || collision.gameObject.tag == "enemyAttackerPrefab_4" || collision.gameObject.tag == "enemyAttackerPrefab_5")
 		{
 			Destroy(gameObject, 0);
 			

@@ -77,7 +77,7 @@ public class effect : UnityEngine.MonoBehaviour {
         this.enemyLeft = 0;
         this.whichlevel = false;
         // Starts at 1 so the level runs unpaused.
-        this.timescale = ((float)(1));
+        this.timescale = 1;
         this.pausealready = false;
         this.speed = 0.1f;
         this.toolbarStrings = new string[] {
@@ -95,7 +95,7 @@ public class effect : UnityEngine.MonoBehaviour {
     /// here, but Update clamps it back to 0 on the next frame.
     /// </summary>
     public virtual void EnemyMin(bool min) {
-        this.enemyLeft = checked(this.enemyLeft - 1);
+        this.enemyLeft = this.enemyLeft - 1;
         return;
     }
     
@@ -103,7 +103,7 @@ public class effect : UnityEngine.MonoBehaviour {
         // A stored value of 1 means music is muted; a missing key reads as 0, so sound is on by
         // default.
         int perfs = UnityEngine.PlayerPrefs.GetInt("music");
-        if (perfs == ((int)(1))) {
+        if (perfs == 1) {
             this.stopsound = true;
         }
         else {
@@ -115,15 +115,15 @@ public class effect : UnityEngine.MonoBehaviour {
         // Restores the saved camera view: 1 is the toPoint view, 0 is the from view. Any other
         // stored value leaves the transform unchanged.
         this.toolbarInt = UnityEngine.PlayerPrefs.GetInt("View");
-        if (this.toolbarInt == ((int)(1))) {
+        if (this.toolbarInt == 1) {
             // Slerp clamps its t to 1, so a t of 360 just yields toPoint's rotation; it acts as a
             // snap, not a blend.
-            this.transform.rotation = UnityEngine.Quaternion.Slerp(this.from.rotation, this.toPoint.rotation, ((float)(360)));
+            this.transform.rotation = UnityEngine.Quaternion.Slerp(this.from.rotation, this.toPoint.rotation, 360);
             this.transform.position = this.toPoint.position;
         }
         else {
-            if (this.toolbarInt == ((int)(0))) {
-                this.transform.rotation = UnityEngine.Quaternion.Slerp(this.toPoint.rotation, this.from.rotation, ((float)(360)));
+            if (this.toolbarInt == 0) {
+                this.transform.rotation = UnityEngine.Quaternion.Slerp(this.toPoint.rotation, this.from.rotation, 360);
                 this.transform.position = this.from.position;
             }
         }
@@ -144,17 +144,17 @@ public class effect : UnityEngine.MonoBehaviour {
             if (!this.stopsound) {
                 this.stopsound = true;
                 this.audio.Pause();
-                UnityEngine.PlayerPrefs.SetInt("music", ((int)(1)));
+                UnityEngine.PlayerPrefs.SetInt("music", 1);
             }
             else {
                 this.stopsound = false;
                 this.audio.Play();
-                UnityEngine.PlayerPrefs.SetInt("music", ((int)(0)));
+                UnityEngine.PlayerPrefs.SetInt("music", 0);
             }
         }
         // Keeps the on-screen count from showing negative numbers after extra EnemyMin calls.
-        if (!(this.enemyLeft > ((int)(0)))) {
-            this.enemyLeft = ((int)(0));
+        if (!(this.enemyLeft > 0)) {
+            this.enemyLeft = 0;
         }
         // Applied before the pause check, so a toggle made this frame takes effect on the next
         // frame.
@@ -162,8 +162,8 @@ public class effect : UnityEngine.MonoBehaviour {
         if (UnityEngine.Input.GetButtonDown("stop")) {
             // Time.timeScale equals the stored field here, so this checks whether the game is
             // currently running.
-            if (UnityEngine.Time.timeScale == ((float)(1))) {
-                this.timescale = ((float)(0));
+            if (UnityEngine.Time.timeScale == 1) {
+                this.timescale = 0;
                 UnityEngine.Component component = this.GetComponent("BlurEffect");
                 Boo.Lang.Runtime.RuntimeServices.SetProperty(component, "enabled", true);
                 this.pausealready = true;
@@ -171,25 +171,25 @@ public class effect : UnityEngine.MonoBehaviour {
             else {
                 UnityEngine.Component component2 = this.GetComponent("BlurEffect");
                 Boo.Lang.Runtime.RuntimeServices.SetProperty(component2, "enabled", false);
-                this.timescale = ((float)(1));
+                this.timescale = 1;
                 this.pausealready = false;
                 // Resuming always reopens on the main pause page instead of the options page.
-                this.menuchange = ((int)(0));
+                this.menuchange = 0;
             }
         }
         // Moves the camera to the other view and saves the choice, matching the view restore done
         // in Start.
         if (UnityEngine.Input.GetButtonDown("change")) {
-            if (this.toolbarInt == ((int)(0))) {
-                this.transform.rotation = UnityEngine.Quaternion.Slerp(this.from.rotation, this.toPoint.rotation, ((float)(360)));
+            if (this.toolbarInt == 0) {
+                this.transform.rotation = UnityEngine.Quaternion.Slerp(this.from.rotation, this.toPoint.rotation, 360);
                 this.transform.position = this.toPoint.position;
-                this.toolbarInt = ((int)(1));
+                this.toolbarInt = 1;
                 UnityEngine.PlayerPrefs.SetInt("View", this.toolbarInt);
             }
             else {
-                this.transform.rotation = UnityEngine.Quaternion.Slerp(this.toPoint.rotation, this.from.rotation, ((float)(360)));
+                this.transform.rotation = UnityEngine.Quaternion.Slerp(this.toPoint.rotation, this.from.rotation, 360);
                 this.transform.position = this.from.position;
-                this.toolbarInt = ((int)(0));
+                this.toolbarInt = 0;
                 UnityEngine.PlayerPrefs.SetInt("View", this.toolbarInt);
             }
         }
@@ -218,68 +218,68 @@ public class effect : UnityEngine.MonoBehaviour {
         bool flag = true;
         // Boxes and buttons are positioned from the screen size; for example, a 1280-pixel-wide
         // screen gives x = 640 - 90 = 550.
-        UnityEngine.GUI.Box(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 2 - 90)), ((float)(10)), ((float)(200)), ((float)(20))), "J/K/L to Fire!");
-        UnityEngine.GUI.Box(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 20)), ((float)(UnityEngine.Screen.height / 2)), (UnityEngine.Screen.width / 6.7f), ((float)(UnityEngine.Screen.height / 8))), "EnemyLeft");
-        UnityEngine.GUI.Box(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 17)), (UnityEngine.Screen.height / 1.8f), (UnityEngine.Screen.width / 7.6f), ((float)(20))), string.Empty + this.enemyLeft);
+        UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 90, 10, 200, 20), "J/K/L to Fire!");
+        UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width / 20, UnityEngine.Screen.height / 2, (UnityEngine.Screen.width / 6.7f), UnityEngine.Screen.height / 8), "EnemyLeft");
+        UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width / 17, (UnityEngine.Screen.height / 1.8f), (UnityEngine.Screen.width / 7.6f), 20), string.Empty + this.enemyLeft);
         // The pause menu has two pages chosen by menuchange: 0 is the main menu and 1 is the
         // options page.
         if ((this.pausealready == flag)) {
             int menuchange = this.menuchange;
-            if (menuchange == ((int)(0))) {
-                UnityEngine.GUI.Box(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 2 - 90)), ((float)(UnityEngine.Screen.height / 2 - 100)), ((float)(200)), ((float)(150))), "Menu");
-                if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 2 - 65)), ((float)(UnityEngine.Screen.height / 2 - 70)), ((float)(150)), ((float)(30))), "Return Game")) {
+            if (menuchange == 0) {
+                UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 90, UnityEngine.Screen.height / 2 - 100, 200, 150), "Menu");
+                if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 65, UnityEngine.Screen.height / 2 - 70, 150, 30), "Return Game")) {
                     // Resumes the game the same way as the "stop" button does, but leaves
                     // menuchange unchanged.
-                    this.timescale = ((float)(1));
+                    this.timescale = 1;
                     UnityEngine.Component component6 = this.GetComponent("BlurEffect");
                     Boo.Lang.Runtime.RuntimeServices.SetProperty(component6, "enabled", false);
                     this.pausealready = false;
                 }
-                if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 2 - 65)), ((float)(UnityEngine.Screen.height / 2 - 40)), ((float)(150)), ((float)(30))), "Option")) {
-                    this.menuchange = ((int)(1));
+                if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 65, UnityEngine.Screen.height / 2 - 40, 150, 30), "Option")) {
+                    this.menuchange = 1;
                 }
-                if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 2 - 65)), ((float)(UnityEngine.Screen.height / 2 - 10)), ((float)(150)), ((float)(30))), "MainMenu")) {
+                if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 65, UnityEngine.Screen.height / 2 - 10, 150, 30), "MainMenu")) {
                     // Time scale is reset to 1 before the scene load, so the next scene does not
                     // start frozen.
-                    this.timescale = ((float)(1));
+                    this.timescale = 1;
                     UnityEngine.Time.timeScale = this.timescale;
                     this.pausealready = false;
                     UnityEngine.Application.LoadLevel("mianMenu");
                 }
             }
             else {
-                if (menuchange == ((int)(1))) {
-                    UnityEngine.GUI.Box(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 2 - 130)), ((float)(UnityEngine.Screen.height / 2 - 100)), ((float)(270)), ((float)(150))), "Option");
+                if (menuchange == 1) {
+                    UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 130, UnityEngine.Screen.height / 2 - 100, 270, 150), "Option");
                     // The Toolbar returns the selected index each frame, so the camera snap and
                     // the PlayerPrefs write repeat every frame while the options page is open.
-                    this.toolbarInt = UnityEngine.GUI.Toolbar(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 2 - 120)), ((float)(UnityEngine.Screen.height / 2 - 70)), ((float)(250)), ((float)(30))), this.toolbarInt, this.toolbarStrings);
-                    if (this.toolbarInt == ((int)(1))) {
-                        this.transform.rotation = UnityEngine.Quaternion.Slerp(this.from.rotation, this.toPoint.rotation, ((float)(360)));
+                    this.toolbarInt = UnityEngine.GUI.Toolbar(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 120, UnityEngine.Screen.height / 2 - 70, 250, 30), this.toolbarInt, this.toolbarStrings);
+                    if (this.toolbarInt == 1) {
+                        this.transform.rotation = UnityEngine.Quaternion.Slerp(this.from.rotation, this.toPoint.rotation, 360);
                         this.transform.position = this.toPoint.position;
                         UnityEngine.PlayerPrefs.SetInt("View", this.toolbarInt);
                     }
                     else {
-                        if (this.toolbarInt == ((int)(0))) {
-                            this.transform.rotation = UnityEngine.Quaternion.Slerp(this.toPoint.rotation, this.from.rotation, ((float)(360)));
+                        if (this.toolbarInt == 0) {
+                            this.transform.rotation = UnityEngine.Quaternion.Slerp(this.toPoint.rotation, this.from.rotation, 360);
                             this.transform.position = this.from.position;
                             UnityEngine.PlayerPrefs.SetInt("View", this.toolbarInt);
                         }
                     }
-                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 2 - 65)), ((float)(UnityEngine.Screen.height / 2 - 10)), ((float)(150)), ((float)(30))), "Back")) {
-                        this.menuchange = ((int)(0));
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 65, UnityEngine.Screen.height / 2 - 10, 150, 30), "Back")) {
+                        this.menuchange = 0;
                     }
                 }
             }
         }
         // Loss screen. Replay is triggered either by the button or by the space key.
         if ((this.change == flag)) {
-            UnityEngine.GUI.Box(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 2 - 90)), ((float)(UnityEngine.Screen.height / 2 - 50)), ((float)(200)), ((float)(80))), "U Lose");
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 2 - 70)), ((float)(UnityEngine.Screen.height / 2 - 30)), ((float)(162)), ((float)(42))), "Press Space to Replay") || UnityEngine.Input.GetKeyDown("space")) {
+            UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 90, UnityEngine.Screen.height / 2 - 50, 200, 80), "U Lose");
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 70, UnityEngine.Screen.height / 2 - 30, 162, 42), "Press Space to Replay") || UnityEngine.Input.GetKeyDown("space")) {
                 // Any set level flag resets "Player Weapon" and "Player Boom" to 0, then reloads
                 // that stage. If several flags are set, each one issues its own LoadLevel call.
                 if ((this.level1 == flag)) {
-                    UnityEngine.PlayerPrefs.SetInt("Player Weapon", ((int)(0)));
-                    UnityEngine.PlayerPrefs.SetInt("Player Boom", ((int)(0)));
+                    UnityEngine.PlayerPrefs.SetInt("Player Weapon", 0);
+                    UnityEngine.PlayerPrefs.SetInt("Player Boom", 0);
                     if ((this.whichlevel == flag)) {
                         UnityEngine.Application.LoadLevel("2_gameLevel_1");
                     }
@@ -288,8 +288,8 @@ public class effect : UnityEngine.MonoBehaviour {
                     }
                 }
                 if ((this.level2 == flag)) {
-                    UnityEngine.PlayerPrefs.SetInt("Player Weapon", ((int)(0)));
-                    UnityEngine.PlayerPrefs.SetInt("Player Boom", ((int)(0)));
+                    UnityEngine.PlayerPrefs.SetInt("Player Weapon", 0);
+                    UnityEngine.PlayerPrefs.SetInt("Player Boom", 0);
                     if ((this.whichlevel == flag)) {
                         UnityEngine.Application.LoadLevel("2_gameLevel_2");
                     }
@@ -298,8 +298,8 @@ public class effect : UnityEngine.MonoBehaviour {
                     }
                 }
                 if ((this.level3 == flag)) {
-                    UnityEngine.PlayerPrefs.SetInt("Player Weapon", ((int)(0)));
-                    UnityEngine.PlayerPrefs.SetInt("Player Boom", ((int)(0)));
+                    UnityEngine.PlayerPrefs.SetInt("Player Weapon", 0);
+                    UnityEngine.PlayerPrefs.SetInt("Player Boom", 0);
                     if ((this.whichlevel == flag)) {
                         UnityEngine.Application.LoadLevel("2_gameLevel_3");
                     }
@@ -308,8 +308,8 @@ public class effect : UnityEngine.MonoBehaviour {
                     }
                 }
                 if ((this.level4 == flag)) {
-                    UnityEngine.PlayerPrefs.SetInt("Player Weapon", ((int)(0)));
-                    UnityEngine.PlayerPrefs.SetInt("Player Boom", ((int)(0)));
+                    UnityEngine.PlayerPrefs.SetInt("Player Weapon", 0);
+                    UnityEngine.PlayerPrefs.SetInt("Player Boom", 0);
                     if ((this.whichlevel == flag)) {
                         UnityEngine.Application.LoadLevel("2_gameLevel_4");
                     }
@@ -318,8 +318,8 @@ public class effect : UnityEngine.MonoBehaviour {
                     }
                 }
                 if ((this.level5 == flag)) {
-                    UnityEngine.PlayerPrefs.SetInt("Player Weapon", ((int)(0)));
-                    UnityEngine.PlayerPrefs.SetInt("Player Boom", ((int)(0)));
+                    UnityEngine.PlayerPrefs.SetInt("Player Weapon", 0);
+                    UnityEngine.PlayerPrefs.SetInt("Player Boom", 0);
                     if ((this.whichlevel == flag)) {
                         UnityEngine.Application.LoadLevel("2_gameLevel_5");
                     }
@@ -328,8 +328,8 @@ public class effect : UnityEngine.MonoBehaviour {
                     }
                 }
                 if ((this.level6 == flag)) {
-                    UnityEngine.PlayerPrefs.SetInt("Player Weapon", ((int)(0)));
-                    UnityEngine.PlayerPrefs.SetInt("Player Boom", ((int)(0)));
+                    UnityEngine.PlayerPrefs.SetInt("Player Weapon", 0);
+                    UnityEngine.PlayerPrefs.SetInt("Player Boom", 0);
                     if ((this.whichlevel == flag)) {
                         UnityEngine.Application.LoadLevel("2_gameLevel_6");
                     }
@@ -338,8 +338,8 @@ public class effect : UnityEngine.MonoBehaviour {
                     }
                 }
                 if ((this.level7 == flag)) {
-                    UnityEngine.PlayerPrefs.SetInt("Player Weapon", ((int)(0)));
-                    UnityEngine.PlayerPrefs.SetInt("Player Boom", ((int)(0)));
+                    UnityEngine.PlayerPrefs.SetInt("Player Weapon", 0);
+                    UnityEngine.PlayerPrefs.SetInt("Player Boom", 0);
                     if ((this.whichlevel == flag)) {
                         UnityEngine.Application.LoadLevel("2_gameLevel_7");
                     }
@@ -348,8 +348,8 @@ public class effect : UnityEngine.MonoBehaviour {
                     }
                 }
                 if ((this.level8 == flag)) {
-                    UnityEngine.PlayerPrefs.SetInt("Player Weapon", ((int)(0)));
-                    UnityEngine.PlayerPrefs.SetInt("Player Boom", ((int)(0)));
+                    UnityEngine.PlayerPrefs.SetInt("Player Weapon", 0);
+                    UnityEngine.PlayerPrefs.SetInt("Player Boom", 0);
                     if ((this.whichlevel == flag)) {
                         UnityEngine.Application.LoadLevel("2_gameLevel_8");
                     }
@@ -358,8 +358,8 @@ public class effect : UnityEngine.MonoBehaviour {
                     }
                 }
                 if ((this.level9 == flag)) {
-                    UnityEngine.PlayerPrefs.SetInt("Player Weapon", ((int)(0)));
-                    UnityEngine.PlayerPrefs.SetInt("Player Boom", ((int)(0)));
+                    UnityEngine.PlayerPrefs.SetInt("Player Weapon", 0);
+                    UnityEngine.PlayerPrefs.SetInt("Player Boom", 0);
                     if ((this.whichlevel == flag)) {
                         UnityEngine.Application.LoadLevel("2_gameLevel_9");
                     }

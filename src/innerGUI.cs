@@ -132,12 +132,12 @@ public class innerGUI : MonoBehaviour
 	{
 		// This is the virtual screen width at the scaled resolution. 1920x1080 with 1200 units
 		// gives about 2133, so pos.x is measured in from the right edge.
-		float width = this.nativeVerticalResolution / (float)Screen.height * (float)Screen.width;
+		float width = this.nativeVerticalResolution / Screen.height * Screen.width;
 		GUI.Label(new Rect(width - pos.x - image.width, this.nativeVerticalResolution - image.height - pos.y, image.width, image.height), image);
 	}
 	public virtual void DrawLabelBottomRightAligned(Vector2 pos, string text)
 	{
-		float width = this.nativeVerticalResolution / (float)Screen.height * (float)Screen.width;
+		float width = this.nativeVerticalResolution / Screen.height * Screen.width;
 		// The label uses a fixed 100x100 box whose top-left corner is pos.x from the right and
 		// pos.y from the bottom. Text extends right and down from that point.
 		GUI.Label(new Rect(width - pos.x	, this.nativeVerticalResolution - pos.y, 100, 100), text);
@@ -146,12 +146,12 @@ public class innerGUI : MonoBehaviour
 
 	public virtual void DrawImageBottomRightAligned1(Vector2 pos, Texture2D image)
 	{
-		float width = this.nativeVerticalResolution / (float)Screen.height * (float)Screen.width;
+		float width = this.nativeVerticalResolution / Screen.height * Screen.width;
 		GUI.Label(new Rect(width - pos.x - image.width, this.nativeVerticalResolution - image.height - pos.y, image.width, image.height), image);
 	}
 	public virtual void DrawLabelBottomRightAligned1(Vector2 pos, string text)
 	{
-		float width = this.nativeVerticalResolution / (float)Screen.height * (float)Screen.width;
+		float width = this.nativeVerticalResolution / Screen.height * Screen.width;
 		GUI.Label(new Rect(width - pos.x	, this.nativeVerticalResolution - pos.y, 100, 100), text);
 	}
 
@@ -159,12 +159,12 @@ public class innerGUI : MonoBehaviour
 
 	public virtual void DrawImageBottomRightAligned2(Vector2 pos, Texture2D image)
 	{
-		float width = this.nativeVerticalResolution / (float)Screen.height * (float)Screen.width;
+		float width = this.nativeVerticalResolution / Screen.height * Screen.width;
 		GUI.Label(new Rect(width - pos.x - image.width, this.nativeVerticalResolution - image.height - pos.y, image.width, image.height), image);
 	}
 	public virtual void DrawLabelBottomRightAligned2(Vector2 pos, string text)
 	{
-		float width = this.nativeVerticalResolution / (float)Screen.height * (float)Screen.width;
+		float width = this.nativeVerticalResolution / Screen.height * Screen.width;
 		GUI.Label(new Rect(width -pos.x	, this.nativeVerticalResolution - pos.y, 100, 100), text);
 	}
 

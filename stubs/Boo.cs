@@ -1,5 +1,5 @@
 // Stand-in for the Boo runtime (Boo.Lang.Runtime) that the scripts converted from UnityScript
-// call: only RuntimeServices' EqualityOperator, SetProperty and Coerce.
+// call: only RuntimeServices' EqualityOperator and SetProperty.
 using System;
 
 namespace Boo.Lang.Runtime
@@ -30,7 +30,7 @@ namespace Boo.Lang.Runtime
 			field.SetValue(target, Coerce(value, field.FieldType));
 		}
 
-		public static object Coerce(object value, Type toType)
+		static object Coerce(object value, Type toType)
 		{
 			if (value == null || toType.IsInstanceOfType(value)) return value;
 			if (value is IConvertible && typeof(IConvertible).IsAssignableFrom(toType)) return Convert.ChangeType(value, toType);
