@@ -79,7 +79,6 @@ public class Boss3Hitbyplayer : MonoBehaviour
 			man.height = 0;
 			man.radius = 0;
 			animation.CrossFadeQueued("DeadForback", 0.1f, QueueMode.PlayNow);
-			var bos =true;
 			((Behaviour)GetComponent("Boss3Attack")).enabled = false;
 			((Behaviour)GetComponent("Boss3Hitbyplayer")).enabled = false;
 		}

@@ -9,7 +9,7 @@ public class FoodSpawner : MonoBehaviour
 
 	public virtual void Start()
 	{
-		Object clone = Instantiate(foodClonePrefab, transform.position, transform.rotation);
+		Instantiate(foodClonePrefab, transform.position, transform.rotation);
 	}
 
 	public virtual void Update()
@@ -19,7 +19,7 @@ public class FoodSpawner : MonoBehaviour
 			timer = timer+Time.deltaTime;
 			if (timer > 1.0f)
 			{
-				Object clone = Instantiate(foodClonePrefab, transform.position, transform.rotation);
+				Instantiate(foodClonePrefab, transform.position, transform.rotation);
 				yesure=false;
 				timer=0.0f;
 			}

@@ -115,7 +115,6 @@ public class PatrolEnemyB : MonoBehaviour {
 			// Notifies the "enemyAttacker_4" object so the next enemy can come out.
 			GameObject.FindWithTag("enemyAttacker_4").SendMessage("EnemyComeout", disapper, SendMessageOptions.DontRequireReceiver);
 			
-			bool Yes=true;
 			
 			// Also sends HanPlus to the "WeaponHan" object; the receiver is optional.
 			GameObject.FindWithTag("WeaponHan").SendMessage("HanPlus", disapper, SendMessageOptions.DontRequireReceiver);

@@ -102,9 +102,8 @@ public class ScreenCrossFadePro : UnityEngine.MonoBehaviour
 			// so the fade lasts roughly 120 frames.
 			for (float timer = 1; timer > 0; timer -= UnityEngine.Time.deltaTime / fadeTime)
 			{
-				float alpha = timer;
 				UnityEngine.Color fadeColor = mat.color;
-				fadeColor.a = alpha;
+				fadeColor.a = timer;
 				mat.color = fadeColor;
 				yield return null;
 			}

@@ -58,21 +58,20 @@ public class WaiterController : MonoBehaviour
 	public virtual void Update()
 	{
 		bool workingpls = true;
-		WaiterController thisInstance = this;
 		animation.CrossFade("Walk");
 		if (Walktotable == workingpls)
 		{
 			animation.CrossFadeQueued("Making", 0.01f, QueueMode.PlayNow);
 			// On the way to the table the waiter steers toward the object tagged "food1", not the
 			// table itself.
-			thisInstance.RotateTowardsPosition(GameObject.FindWithTag("food1").transform.position, 220);
+			RotateTowardsPosition(GameObject.FindWithTag("food1").transform.position, 220);
 			Vector3 forward = transform.TransformDirection(Vector3.forward * moveSpeed);
 			controller.SimpleMove(forward);
 		}
 		if (Walktozaotai == workingpls)
 		{
 			animation.CrossFadeQueued("Making", 0.01f, QueueMode.PlayNow);
-			thisInstance.RotateTowardsPosition(GameObject.FindWithTag("zaotai").transform.position, 220);
+			RotateTowardsPosition(GameObject.FindWithTag("zaotai").transform.position, 220);
 			Vector3 forward = transform.TransformDirection(Vector3.forward * moveSpeed);
 			controller.SimpleMove(forward);
 		};

@@ -13,9 +13,8 @@ public class actionBoss : MonoBehaviour
 	   public IEnumerator Start()
 	{
 		yield return new WaitForSeconds(10);
-		Object clone;
 		// Spawns at this object's pose, so place the spawner where the boss should appear.
-		clone = Instantiate(bossClonePrefab, transform.position, transform.rotation);
+		Instantiate(bossClonePrefab, transform.position, transform.rotation);
 			if(wantear == true){
 				((Behaviour)GameObject.FindWithTag("MainCamera").GetComponent("earthquack")).enabled = true;
 				}

@@ -12,10 +12,9 @@ public class boomremover : MonoBehaviour {
 	// Update is called once per frame
 	public void Update () {
 
-		boomremover B = this;
 		// A new coroutine starts every frame until the first one removes this script after 1.5
 		// seconds.
-		B.StartCoroutine(B.Boom());
+		StartCoroutine(Boom());
 
 
 
@@ -42,7 +41,7 @@ public class boomremover : MonoBehaviour {
 		// Removing the script ends further Update calls; the rest of this coroutine still runs
 		// this frame.
 		Destroy(this);//destroy this script
-		GameObject goInstanceBomb = (GameObject)Instantiate(myBompPrefab, transform.position, transform.rotation);
+		Instantiate(myBompPrefab, transform.position, transform.rotation);
 
 
 		// Starts deadafterBoom's ShrinkRoutine, which shrinks the collider and removes the bomb.

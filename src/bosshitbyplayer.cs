@@ -87,7 +87,6 @@ public class bosshitbyplayer : MonoBehaviour
 			animation.CrossFadeQueued("DeadForback", 0.1f, QueueMode.PlayNow);
 			controller.height = 0.2f;
 			controller.radius = 0;
-			var bos =true;
 			((Behaviour)GetComponent("BoosAttack")).enabled = false;
 			((Behaviour)GetComponent("bosshitbyplayer")).enabled = false;
 		}

@@ -22,14 +22,10 @@ public class changeMcolor : MonoBehaviour
 			{
 				if (renderer.material.color.b > 0.3f)
 				{
-					float _97_28 = renderer.material.color.g-0.1f*Time.deltaTime;
-					Color _98_7 = renderer.material.color;
-					float _98_7_ = _98_7.g=_97_28;
-					renderer.material.color=_98_7;
-					float _99_9 = renderer.material.color.b-0.1f*Time.deltaTime;
-					Color _100_7 = renderer.material.color;
-					float _100_7_ = _100_7.b=_99_9;
-					renderer.material.color=_100_7;
+					Color fadeColor = renderer.material.color;
+					fadeColor.g -= 0.1f*Time.deltaTime;
+					fadeColor.b -= 0.1f*Time.deltaTime;
+					renderer.material.color=fadeColor;
 				}
 			}
 		}

@@ -52,12 +52,9 @@ public class earthquack : MonoBehaviour
 			yield return null;
 		}
 
-		float ww;
-		Vector3 www;
-		ww = originalXPos;
-		www = cam.transform.localPosition;
-		www.x = ww;
-		cam.transform.localPosition = www;
+		Vector3 restored = cam.transform.localPosition;
+		restored.x = originalXPos;
+		cam.transform.localPosition = restored;
 		shaking = false;
 	}
 

@@ -164,13 +164,11 @@ public class effect : UnityEngine.MonoBehaviour {
             // currently running.
             if (UnityEngine.Time.timeScale == 1) {
                 this.timescale = 0;
-                UnityEngine.Component component = this.GetComponent("BlurEffect");
-                Boo.Lang.Runtime.RuntimeServices.SetProperty(component, "enabled", true);
+                Boo.Lang.Runtime.RuntimeServices.SetProperty(this.GetComponent("BlurEffect"), "enabled", true);
                 this.pausealready = true;
             }
             else {
-                UnityEngine.Component component2 = this.GetComponent("BlurEffect");
-                Boo.Lang.Runtime.RuntimeServices.SetProperty(component2, "enabled", false);
+                Boo.Lang.Runtime.RuntimeServices.SetProperty(this.GetComponent("BlurEffect"), "enabled", false);
                 this.timescale = 1;
                 this.pausealready = false;
                 // Resuming always reopens on the main pause page instead of the options page.
@@ -195,15 +193,12 @@ public class effect : UnityEngine.MonoBehaviour {
         }
         // After a loss this runs every frame, re-enabling the chosen image effect each time.
         if ((this.change == flag)) {
-            object effectchange = this.effectchange;
-            if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(effectchange, 1)) {
-                UnityEngine.Component component3 = this.GetComponent("BlurEffect");
-                Boo.Lang.Runtime.RuntimeServices.SetProperty(component3, "enabled", true);
+            if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.effectchange, 1)) {
+                Boo.Lang.Runtime.RuntimeServices.SetProperty(this.GetComponent("BlurEffect"), "enabled", true);
             }
             else {
-                if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(effectchange, 2)) {
-                    UnityEngine.Component component4 = this.GetComponent("GrayscaleEffect");
-                    Boo.Lang.Runtime.RuntimeServices.SetProperty(component4, "enabled", true);
+                if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.effectchange, 2)) {
+                    Boo.Lang.Runtime.RuntimeServices.SetProperty(this.GetComponent("GrayscaleEffect"), "enabled", true);
                 }
             }
         }
@@ -224,15 +219,13 @@ public class effect : UnityEngine.MonoBehaviour {
         // The pause menu has two pages chosen by menuchange: 0 is the main menu and 1 is the
         // options page.
         if ((this.pausealready == flag)) {
-            int menuchange = this.menuchange;
-            if (menuchange == 0) {
+            if (this.menuchange == 0) {
                 UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 90, UnityEngine.Screen.height / 2 - 100, 200, 150), "Menu");
                 if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 65, UnityEngine.Screen.height / 2 - 70, 150, 30), "Return Game")) {
                     // Resumes the game the same way as the "stop" button does, but leaves
                     // menuchange unchanged.
                     this.timescale = 1;
-                    UnityEngine.Component component6 = this.GetComponent("BlurEffect");
-                    Boo.Lang.Runtime.RuntimeServices.SetProperty(component6, "enabled", false);
+                    Boo.Lang.Runtime.RuntimeServices.SetProperty(this.GetComponent("BlurEffect"), "enabled", false);
                     this.pausealready = false;
                 }
                 if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 65, UnityEngine.Screen.height / 2 - 40, 150, 30), "Option")) {
@@ -248,7 +241,7 @@ public class effect : UnityEngine.MonoBehaviour {
                 }
             }
             else {
-                if (menuchange == 1) {
+                if (this.menuchange == 1) {
                     UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 130, UnityEngine.Screen.height / 2 - 100, 270, 150), "Option");
                     // The Toolbar returns the selected index each frame, so the camera snap and
                     // the PlayerPrefs write repeat every frame while the options page is open.

@@ -46,8 +46,7 @@ public class gift : MonoBehaviour
 	public virtual IEnumerator  CaoJile()
 	{
 		yield return new WaitForSeconds(10);
-		object giftClone;
-		giftClone = Instantiate(giftClonePrefab, transform.position, transform.rotation);
+		Instantiate(giftClonePrefab, transform.position, transform.rotation);
 	}
 
 	public virtual void  Main()

@@ -29,18 +29,18 @@ public class giftstatement : MonoBehaviour
 
 			switch (lucky) {
 			case 0:
-				GameObject hanJump1 = (GameObject) Instantiate(luckyblood, transform.position, transform.rotation);
+				Instantiate(luckyblood, transform.position, transform.rotation);
 				bool www = true;
 				GameObject.FindWithTag("player").SendMessage("PlusBlood", www, SendMessageOptions.DontRequireReceiver);
 				break;
 			case 1:
-				GameObject hanJump = (GameObject) Instantiate(luckyhan, transform.position, transform.rotation);
+				Instantiate(luckyhan, transform.position, transform.rotation);
 				bool flg = true;
 				GameObject.FindWithTag("WeaponHan").SendMessage("HanPlus", flg, SendMessageOptions.DontRequireReceiver);
 				break;
 			case 2:
 				// Spawns the luckyhan effect for the bomb reward too.
-				GameObject hanJump2 = (GameObject) Instantiate(luckyhan, transform.position, transform.rotation);
+				Instantiate(luckyhan, transform.position, transform.rotation);
 				bool ffff = true;
 				GameObject.FindWithTag("WeaponBoom").SendMessage("BoomPlus", ffff, SendMessageOptions.DontRequireReceiver);
 				break;

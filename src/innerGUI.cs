@@ -51,7 +51,6 @@ public class innerGUI : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		innerGUI thisInstance = this;
 		if (!Scorer.lihui) return;
 		GUI.Box(new Rect(0, 0, Screen.width / 4, Screen.height), string.Empty);
 		GUI.Box(new Rect(Screen.width / 1.3f, 0, Screen.width / 4, Screen.height), string.Empty);
@@ -78,47 +77,45 @@ public class innerGUI : MonoBehaviour
 		// px and 1200 units the scale is 0.9.
 		GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(Screen.height / (this.nativeVerticalResolution), Screen.height / (this.nativeVerticalResolution), 1));
 		int num = Mathf.Clamp(Health, 0, healthPieImages.Length);
-		Texture2D[] array = healthPieImages;
 		// Health 0 gives index -1, which wraps to the last pie image. Health 3 uses
 		// healthPieImages[2].
 		int index = num - 1;
 		if (index < 0)
-			index += array.Length;
-		Texture2D tex2D = array[index];
-		Texture2D tex2Da = lifeImage[0];
+			index += healthPieImages.Length;
+		Texture2D tex2D = healthPieImages[index];
 		// A lifeNum outside 0–3 draws no life image.
 		int qw_ = LifeNumber.lifeNum;
 		if (qw_ == 0)
 		{
-			thisInstance.DrawImageBottomAligned(lifeOffset, lifeImage[0]);
+			DrawImageBottomAligned(lifeOffset, lifeImage[0]);
 		}
 		else
 		{
 			if (qw_ == 1)
 			{
-				thisInstance.DrawImageBottomAligned(lifeOffset, lifeImage[1]);
+				DrawImageBottomAligned(lifeOffset, lifeImage[1]);
 			}
 			else
 			{
 				if (qw_ == 2)
 				{
-					thisInstance.DrawImageBottomAligned(lifeOffset, lifeImage[2]);
+					DrawImageBottomAligned(lifeOffset, lifeImage[2]);
 				}
 				else
 				{
 					if (qw_ == 3)
-						thisInstance.DrawImageBottomAligned(lifeOffset, lifeImage[3]);
+						DrawImageBottomAligned(lifeOffset, lifeImage[3]);
 				}
 			}
 		};
-		thisInstance.DrawImageBottomAligned(healthImageOffset, healthImage);
-		thisInstance.DrawImageBottomAligned(healthPieImageOffset, tex2D);
-		thisInstance.DrawImageBottomRightAligned(fuelCellOffset, fuelCellsImage);
-		thisInstance.DrawLabelBottomRightAligned(fuelCellCountOffset, HweaponNumberInfo.HweaponNumber.ToString());
-		thisInstance.DrawImageBottomRightAligned1(fuelCellOffset1, fuelCellsImage1);
-		thisInstance.DrawLabelBottomRightAligned1(fuelCellCountOffset1, BoomNumberInfo.BweaponNumber.ToString());
-		thisInstance.DrawImageBottomRightAligned2(fuelCellOffset2, fuelCellsImage2);
-		thisInstance.DrawLabelBottomRightAligned2(fuelCellCountOffset2, string.Empty);
+		DrawImageBottomAligned(healthImageOffset, healthImage);
+		DrawImageBottomAligned(healthPieImageOffset, tex2D);
+		DrawImageBottomRightAligned(fuelCellOffset, fuelCellsImage);
+		DrawLabelBottomRightAligned(fuelCellCountOffset, HweaponNumberInfo.HweaponNumber.ToString());
+		DrawImageBottomRightAligned1(fuelCellOffset1, fuelCellsImage1);
+		DrawLabelBottomRightAligned1(fuelCellCountOffset1, BoomNumberInfo.BweaponNumber.ToString());
+		DrawImageBottomRightAligned2(fuelCellOffset2, fuelCellsImage2);
+		DrawLabelBottomRightAligned2(fuelCellCountOffset2, string.Empty);
 	}
 
 	public virtual void DrawImageBottomAligned(Vector2 pos, Texture2D image)
