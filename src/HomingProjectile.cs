@@ -16,7 +16,7 @@ public class HomingProjectile : MonoBehaviour
 	public float RotateTowardsPosition ( Vector3 targetPos, float rotateSpeed ) {
 		Vector3 relative = transform.InverseTransformPoint(targetPos);
 		// Converts radians to degrees; Atan2(x, z) is 0 when the target is straight ahead.
-		float angle = (Mathf.Atan2(relative.x, relative.z) * 57.29578f);
+		float angle = (Mathf.Atan2(relative.x, relative.z) * Mathf.Rad2Deg);
 		float maxRotation = rotateSpeed * Time.deltaTime;
 		float clampedAngle = Mathf.Clamp( angle, maxRotation * -1, maxRotation);
 		transform.Rotate(0, clampedAngle , 0);
