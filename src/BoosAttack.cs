@@ -166,8 +166,8 @@ public class BoosAttack : MonoBehaviour
      if(fire==true){
      	RotateTowardsPosition((GameObject.FindWithTag("player").transform.position),720);
       if(lunch==true){
-      var hoe = true;
-      LungeWeapon.SendMessage("HitYou", hoe,SendMessageOptions.DontRequireReceiver);
+      var hit = true;
+      LungeWeapon.SendMessage("HitYou", hit,SendMessageOptions.DontRequireReceiver);
       animation.CrossFade("Throw");
       lunch = false;
       yield return new WaitForSeconds(0.8f);

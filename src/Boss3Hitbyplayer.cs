@@ -56,17 +56,17 @@ public class Boss3Hitbyplayer : MonoBehaviour
 		// Runs once because both boss components are disabled at the end.
 		if(health<=0)
 		{
-		var eak = true;
+		var disappear = true;
 		// Only this call is guarded, so the fight can end after the enemy weapon is gone. The
 		// other tag lookups still expect their objects to exist.
 		if(GameObject.FindWithTag("enemyWeapon"))
-			GameObject.FindWithTag("enemyWeapon").SendMessage("DisforBoss",eak,SendMessageOptions.DontRequireReceiver);
-			var eak2 = true;
-			GameObject.FindWithTag("hopeUdead").SendMessage("AddBossScore",eak2,SendMessageOptions.DontRequireReceiver);
-			var ybig = true;
+			GameObject.FindWithTag("enemyWeapon").SendMessage("DisforBoss",disappear,SendMessageOptions.DontRequireReceiver);
+			var bossScore = true;
+			GameObject.FindWithTag("hopeUdead").SendMessage("AddBossScore",bossScore,SendMessageOptions.DontRequireReceiver);
+			var playerwin = true;
 			Destroy(GameObject.FindWithTag("enemy1"));
 			Destroy(GameObject.FindWithTag("enemy2"));
-			GameObject.FindWithTag("player").SendMessage("PlayerWin",ybig,SendMessageOptions.DontRequireReceiver);
+			GameObject.FindWithTag("player").SendMessage("PlayerWin",playerwin,SendMessageOptions.DontRequireReceiver);
 			((Behaviour)GameObject.FindWithTag("MainCamera").GetComponent("earthquack")).enabled = false;
 			Destroy(GameObject.FindWithTag("Enemy_SK"));
 			Destroy(GameObject.FindWithTag("Enemy_SK1"));

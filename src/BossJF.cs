@@ -7,8 +7,8 @@ public class BossJF : MonoBehaviour
   /// Sends DisforBoss to the enemy weapon every frame while this component is enabled.
   /// </summary>
   public void Update(){
-			var te = true;
-			GameObject.FindWithTag("enemyWeapon").SendMessage("DisforBoss",te,SendMessageOptions.DontRequireReceiver);
+			var disappear = true;
+			GameObject.FindWithTag("enemyWeapon").SendMessage("DisforBoss",disappear,SendMessageOptions.DontRequireReceiver);
 
 	}
     public void Main() 

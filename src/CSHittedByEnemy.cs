@@ -22,8 +22,8 @@ public class CSHittedByEnemy : MonoBehaviour
 	public void Start()
 	{
 		// A saved "music" value of 1 means muted. A missing key reads as 0, so sound starts on.
-		int fuck = PlayerPrefs.GetInt("music");
-		if(fuck == 1){
+		int musicvalue = PlayerPrefs.GetInt("music");
+		if(musicvalue == 1){
 			stopsound = true;
 		}
 		else{
@@ -112,8 +112,8 @@ public class CSHittedByEnemy : MonoBehaviour
 			GameObject.FindWithTag("enemyAttackerPrefab_5").SendMessage("EnemyWin", doom,SendMessageOptions.DontRequireReceiver);
 		}
 		
-		bool bbm = true;
-		GameObject.FindWithTag("MainCamera").SendMessage("TriggerGameOver", bbm, SendMessageOptions.DontRequireReceiver);
+		bool gameOver = true;
+		GameObject.FindWithTag("MainCamera").SendMessage("TriggerGameOver", gameOver, SendMessageOptions.DontRequireReceiver);
 	}
 	
 	public void PlusBlood(bool plusb)
@@ -172,8 +172,8 @@ public class CSHittedByEnemy : MonoBehaviour
 				RuntimeServices.SetProperty(GameObject.FindWithTag("WeaponBoom").GetComponent("boomScript"), "enabled", false);
 				Destroy(GameObject.FindWithTag("Weapon_Money"),0);
 				
-				bool www = true;
-				GameObject.FindWithTag("hopeUdead").SendMessage("HideHud", www, SendMessageOptions.DontRequireReceiver);
+				bool hide = true;
+				GameObject.FindWithTag("hopeUdead").SendMessage("HideHud", hide, SendMessageOptions.DontRequireReceiver);
 				
 				bool police = true;
 				GameObject.FindWithTag("enemyAttacker_1").SendMessage("WeWin", police,SendMessageOptions.DontRequireReceiver);
@@ -210,8 +210,8 @@ public class CSHittedByEnemy : MonoBehaviour
 					GameObject.FindWithTag("enemyAttackerPrefab_5").SendMessage("EnemyWin", doom,SendMessageOptions.DontRequireReceiver);
 				}
 				
-				bool bbm = true;
-				GameObject.FindWithTag("MainCamera").SendMessage("TriggerGameOver", bbm, SendMessageOptions.DontRequireReceiver);
+				bool gameOver = true;
+				GameObject.FindWithTag("MainCamera").SendMessage("TriggerGameOver", gameOver, SendMessageOptions.DontRequireReceiver);
 				
 			}
 		}

@@ -13,8 +13,8 @@ public class EThitbyplayer : MonoBehaviour
 	public bool stopsound = false;
 	
 	public void Start(){
-		int fuck = PlayerPrefs.GetInt("music");
-		if(fuck == 1){
+		int musicvalue = PlayerPrefs.GetInt("music");
+		if(musicvalue == 1){
 			stopsound = true;
 		}
 		else{
@@ -61,13 +61,13 @@ public class EThitbyplayer : MonoBehaviour
 		// the score, player and camera. Both this script and ETAttack are then disabled, so it
 		// runs only once.
 		if(EThealth <= 0){
-			bool yep = true;
-			GameObject.FindWithTag("hopeUdead").SendMessage("AddBossScore", yep,SendMessageOptions.DontRequireReceiver);
+			bool bossScore = true;
+			GameObject.FindWithTag("hopeUdead").SendMessage("AddBossScore", bossScore,SendMessageOptions.DontRequireReceiver);
 			
-			bool no = true;
+			bool playerwin = true;
 			Destroy(GameObject.FindWithTag("enemy1"));
 			Destroy(GameObject.FindWithTag("enemy2"));
-			GameObject.FindWithTag("player").SendMessage("PlayerWin", no,SendMessageOptions.DontRequireReceiver);
+			GameObject.FindWithTag("player").SendMessage("PlayerWin", playerwin,SendMessageOptions.DontRequireReceiver);
 			RuntimeServices.SetProperty(GameObject.FindWithTag("MainCamera").GetComponent("earthquack"), "enabled",false);
 			Destroy(GameObject.FindWithTag("Enemy_SK"));
 			Destroy(GameObject.FindWithTag("Enemy_SK1"));

@@ -72,11 +72,11 @@ public class Level1_Enemy_SK_Attacker : MonoBehaviour
 			animation.CrossFadeQueued("DeadForback", 0.1f, QueueMode.PlayNow);
 			bool byebye = true;
 			Destroy(gameObject, 1);
-			bool minus = true;
-			GameObject.FindWithTag("hopeUdead").SendMessage("AddScore", minus,SendMessageOptions.DontRequireReceiver);
+			bool getScore = true;
+			GameObject.FindWithTag("hopeUdead").SendMessage("AddScore", getScore,SendMessageOptions.DontRequireReceiver);
 			GameObject.FindWithTag("enemyAttacker_1").SendMessage("EnemyComeout", byebye,SendMessageOptions.DontRequireReceiver);
-			bool si = true;
-			GameObject.FindWithTag("Sound1").SendMessage("Esound", si ,SendMessageOptions.DontRequireReceiver);
+			bool Esound = true;
+			GameObject.FindWithTag("Sound1").SendMessage("Esound", Esound ,SendMessageOptions.DontRequireReceiver);
 		}
 	}
 	
@@ -100,11 +100,11 @@ public class Level1_Enemy_SK_Attacker : MonoBehaviour
 	}
 	
 	public void FireInTheHole(){
-	bool no = true;
+	bool yes = true;
 	RotateTowardsPosition(GameObject.FindWithTag("player").transform.position, 120);
-		if(fire == no){
-		bool zero = true;
-		ThrowHitReceiver.SendMessage("HitYou", zero,SendMessageOptions.DontRequireReceiver);
+		if(fire == yes){
+		bool hit = true;
+		ThrowHitReceiver.SendMessage("HitYou", hit,SendMessageOptions.DontRequireReceiver);
 		animation.CrossFade("Throw");
 		fire = false;
 		}

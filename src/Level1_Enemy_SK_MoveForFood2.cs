@@ -80,10 +80,10 @@ public class Level1_Enemy_SK_MoveForFood2 : MonoBehaviour {
 			
 			Destroy(man);
 			
-			bool stopSound = true;
+			bool Esound = true;
 			
 			// Receivers are optional, so a missing Esound handler causes no error.
-			GameObject.FindWithTag("Sound1").SendMessage("Esound", stopSound, SendMessageOptions.DontRequireReceiver);
+			GameObject.FindWithTag("Sound1").SendMessage("Esound", Esound, SendMessageOptions.DontRequireReceiver);
 			
 		}
 		

@@ -78,12 +78,12 @@ using System.Collections;
 	// attackers the player won, and summons Bosschulai.
 	if(EnemyNoLeft.enemyLeft <= 0 ){
 		hudVisible=false;
-		bool m=true;
-		GameObject.FindWithTag("enemyAttacker_1").SendMessage("WeWin",m,SendMessageOptions.DontRequireReceiver);
-		GameObject.FindWithTag("enemyAttacker_2").SendMessage("WeWin",m,SendMessageOptions.DontRequireReceiver);
-		GameObject.FindWithTag("enemyAttacker_3").SendMessage("WeWin",m,SendMessageOptions.DontRequireReceiver);
-		if(GameObject.FindWithTag("enemyAttacker_4")) GameObject.FindWithTag("enemyAttacker_4").SendMessage("WeWin",m,SendMessageOptions.DontRequireReceiver);
-		if(GameObject.FindWithTag("enemyAttacker_5")) GameObject.FindWithTag("enemyAttacker_5").SendMessage("WeWin",m,SendMessageOptions.DontRequireReceiver);
+		bool win=true;
+		GameObject.FindWithTag("enemyAttacker_1").SendMessage("WeWin",win,SendMessageOptions.DontRequireReceiver);
+		GameObject.FindWithTag("enemyAttacker_2").SendMessage("WeWin",win,SendMessageOptions.DontRequireReceiver);
+		GameObject.FindWithTag("enemyAttacker_3").SendMessage("WeWin",win,SendMessageOptions.DontRequireReceiver);
+		if(GameObject.FindWithTag("enemyAttacker_4")) GameObject.FindWithTag("enemyAttacker_4").SendMessage("WeWin",win,SendMessageOptions.DontRequireReceiver);
+		if(GameObject.FindWithTag("enemyAttacker_5")) GameObject.FindWithTag("enemyAttacker_5").SendMessage("WeWin",win,SendMessageOptions.DontRequireReceiver);
 		timerleft=0;
 		bool	comeon=true;
 	    Bosschulai.SendMessage("ComeonBoss",comeon,SendMessageOptions.DontRequireReceiver);
@@ -92,11 +92,11 @@ using System.Collections;
 		// during the boss phase.
 		if(whowantdead>=2)
 	    {
-		bool q=true;
-		GameObject.FindWithTag("player").SendMessage("Lose",q,SendMessageOptions.DontRequireReceiver);
+		bool lose=true;
+		GameObject.FindWithTag("player").SendMessage("Lose",lose,SendMessageOptions.DontRequireReceiver);
 		hudVisible=false;
-		bool mm=true;
-		GameObject.FindWithTag("MainCamera").SendMessage("TriggerGameOver",mm,SendMessageOptions.DontRequireReceiver);
+		bool gameOver=true;
+		GameObject.FindWithTag("MainCamera").SendMessage("TriggerGameOver",gameOver,SendMessageOptions.DontRequireReceiver);
 		((Behaviour)GameObject.FindWithTag("WeaponHan").GetComponent("HanbergerScript")).enabled=false;
 		((Behaviour)GameObject.FindWithTag("moneyGO").GetComponent("MoneyThrower2")).enabled=false;
 		((Behaviour)GameObject.FindWithTag("WeaponBoom").GetComponent("boomScript")).enabled=false;//Disable other weaapon
@@ -115,32 +115,32 @@ using System.Collections;
 		((Behaviour)GameObject.FindWithTag("WeaponHan").GetComponent("HanbergerScript")).enabled=false;
 		((Behaviour)GameObject.FindWithTag("moneyGO").GetComponent("MoneyThrower2")).enabled=false;
 		((Behaviour)GameObject.FindWithTag("WeaponBoom").GetComponent("boomScript")).enabled=false;
-		bool oo=true;
-		GameObject.FindWithTag("Gift").SendMessage("Giftking",oo,SendMessageOptions.DontRequireReceiver);
+		bool stopGifts=true;
+		GameObject.FindWithTag("Gift").SendMessage("Giftking",stopGifts,SendMessageOptions.DontRequireReceiver);
 	}
 	
 	public void  OnGUI (){//UI of Boss
 		
-		bool xx=true;
-		if(level1==xx)
+		bool yes=true;
+		if(level1==yes)
 	GUI.Box (new Rect(Screen.width/17,Screen.height/1.5f, Screen.width/7.6f,20),"Level 1");
-		if(level2==xx)
+		if(level2==yes)
 	GUI.Box (new Rect(Screen.width/17,Screen.height/1.5f, Screen.width/7.6f,20),"Level 2");
-		if(level3==xx)
+		if(level3==yes)
 	GUI.Box (new Rect(Screen.width/17,Screen.height/1.5f, Screen.width/7.6f,20),"Level 3");
-		if(level4==xx)
+		if(level4==yes)
 	GUI.Box (new Rect(Screen.width/17,Screen.height/1.5f, Screen.width/7.6f,20),"Level 4");
-		if(level5==xx)
+		if(level5==yes)
 	GUI.Box (new Rect(Screen.width/17,Screen.height/1.5f, Screen.width/7.6f,20),"Level 5");
-		if(level6==xx)
+		if(level6==yes)
 	GUI.Box (new Rect(Screen.width/17,Screen.height/1.5f, Screen.width/7.6f,20),"Level 6");
-		if(level7==xx)
+		if(level7==yes)
 	GUI.Box (new Rect(Screen.width/17,Screen.height/1.5f, Screen.width/7.6f,20),"Level 7");
-		if(level8==xx)
+		if(level8==yes)
 	GUI.Box (new Rect(Screen.width/17,Screen.height/1.5f, Screen.width/7.6f,20),"Level 8");
-		if(level9==xx)
+		if(level9==yes)
 	GUI.Box (new Rect(Screen.width/17,Screen.height/1.5f, Screen.width/7.6f,20),"Level 9");
-	    if(bossInfo==xx)
+	    if(bossInfo==yes)
 	   {
 		 // Non-final bosses offer Continue, which leads to the next level. The final boss shows
 		 // the score and goes back to the menu.
@@ -150,37 +150,37 @@ using System.Collections;
 	 if((GUI.Button (new Rect(Screen.width/2-50,Screen.height/2-10,162,42),"Press Space to Continue") || Input.GetKeyDown("space")) && !stopalready)
 		  {
 			stopalready=true;
-			if(level1==xx){
+			if(level1==yes){
 			// The fade is started first. Winlevelto then waits 2 seconds, which gives the fade
 			// time to play before the scene changes.
 			Camera.main.SendMessage("fadeOut");
 			SendMessage("Winlevelto2");
 			}
-			if(level2==xx){
+			if(level2==yes){
 			Camera.main.SendMessage("fadeOut");
 			SendMessage("Winlevelto3");
 			}
-			if(level3==xx){
+			if(level3==yes){
 			Camera.main.SendMessage("fadeOut");
 			SendMessage("Winlevelto4");
 			}
-			if(level4==xx){
+			if(level4==yes){
 			Camera.main.SendMessage("fadeOut");
 			SendMessage("Winlevelto5");
 			}
-			if(level5==xx){
+			if(level5==yes){
 			Camera.main.SendMessage("fadeOut");
 			SendMessage("Winlevelto6");
 			}
-			if(level6==xx){
+			if(level6==yes){
 			Camera.main.SendMessage("fadeOut");
 			SendMessage("Winlevelto7");
 			}
-			if(level7==xx){
+			if(level7==yes){
 			Camera.main.SendMessage("fadeOut");
 			SendMessage("Winlevelto8");
 			}
-			if(level8==xx){
+			if(level8==yes){
 			Camera.main.SendMessage("fadeOut");
 			SendMessage("Winlevelto9");
 			}

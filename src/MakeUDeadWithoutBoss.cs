@@ -82,14 +82,14 @@ public class MakeUDeadWithoutBoss : MonoBehaviour
 		{
 			lihui = false;
 			nextlevel = true;
-			bool ww = true;
-			GameObject.FindWithTag("enemyAttacker_1").SendMessage("WeWin", ww, SendMessageOptions.DontRequireReceiver);
-			GameObject.FindWithTag("enemyAttacker_2").SendMessage("WeWin", ww, SendMessageOptions.DontRequireReceiver);
-			GameObject.FindWithTag("enemyAttacker_3").SendMessage("WeWin", ww, SendMessageOptions.DontRequireReceiver);
-			GameObject.FindWithTag("enemyAttacker_4").SendMessage("WeWin", ww, SendMessageOptions.DontRequireReceiver);
-			GameObject.FindWithTag("enemyAttacker_5").SendMessage("WeWin", ww, SendMessageOptions.DontRequireReceiver);
-			bool ss = true;
-			GameObject.FindWithTag("player").SendMessage("PlayerWin", ss, SendMessageOptions.DontRequireReceiver);
+			bool win = true;
+			GameObject.FindWithTag("enemyAttacker_1").SendMessage("WeWin", win, SendMessageOptions.DontRequireReceiver);
+			GameObject.FindWithTag("enemyAttacker_2").SendMessage("WeWin", win, SendMessageOptions.DontRequireReceiver);
+			GameObject.FindWithTag("enemyAttacker_3").SendMessage("WeWin", win, SendMessageOptions.DontRequireReceiver);
+			GameObject.FindWithTag("enemyAttacker_4").SendMessage("WeWin", win, SendMessageOptions.DontRequireReceiver);
+			GameObject.FindWithTag("enemyAttacker_5").SendMessage("WeWin", win, SendMessageOptions.DontRequireReceiver);
+			bool playerwin = true;
+			GameObject.FindWithTag("player").SendMessage("PlayerWin", playerwin, SendMessageOptions.DontRequireReceiver);
 			((Behaviour) GameObject.FindWithTag("WeaponHan").GetComponent("HanbergerScript")).enabled = false;
 			((Behaviour) GameObject.FindWithTag("moneyGO").GetComponent("MoneyThrower2")).enabled = false;
 			((Behaviour) GameObject.FindWithTag("WeaponBoom").GetComponent("boomScript")).enabled = false;
@@ -102,20 +102,20 @@ public class MakeUDeadWithoutBoss : MonoBehaviour
 			Destroy(GameObject.FindWithTag("enemyAttackerPrefab_5"));
 			Destroy(GameObject.FindWithTag("enemy1"));
 			Destroy(GameObject.FindWithTag("enemy2"));
-			bool ff = true;
-			GameObject.FindWithTag("Enemy_SK").SendMessage("LoseStop", ff, SendMessageOptions.DontRequireReceiver);
-			GameObject.FindWithTag("Enemy_SK1").SendMessage("LoseStop", ff, SendMessageOptions.DontRequireReceiver);
+			bool stop = true;
+			GameObject.FindWithTag("Enemy_SK").SendMessage("LoseStop", stop, SendMessageOptions.DontRequireReceiver);
+			GameObject.FindWithTag("Enemy_SK1").SendMessage("LoseStop", stop, SendMessageOptions.DontRequireReceiver);
 			timerleft = 0;
 		}
 
 		// Not exclusive with victory: if both hold, the same frame runs both branches.
 		if (whowantdead >= 2)
 		{
-			bool yew = true;
-			GameObject.FindWithTag("player").SendMessage("Lose", yew, SendMessageOptions.DontRequireReceiver);
+			bool lose = true;
+			GameObject.FindWithTag("player").SendMessage("Lose", lose, SendMessageOptions.DontRequireReceiver);
 			lihui = false;
-			bool ff = true;
-			GameObject.FindWithTag("MainCamera").SendMessage("TriggerGameOver", ff, SendMessageOptions.DontRequireReceiver);
+			bool gameOver = true;
+			GameObject.FindWithTag("MainCamera").SendMessage("TriggerGameOver", gameOver, SendMessageOptions.DontRequireReceiver);
 			((Behaviour) GameObject.FindWithTag("WeaponHan").GetComponent("HanbergerScript")).enabled = false;
 			((Behaviour) GameObject.FindWithTag("moneyGO").GetComponent("MoneyThrower2")).enabled = false;
 			((Behaviour) GameObject.FindWithTag("WeaponBoom").GetComponent("boomScript")).enabled = false;

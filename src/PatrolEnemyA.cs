@@ -118,9 +118,9 @@ public class PatrolEnemyA : MonoBehaviour {
 			// Sends BoomPlus to the "WeaponBoom" object; a missing receiver is ignored.
 			GameObject.FindWithTag("WeaponBoom").SendMessage("BoomPlus", Yes, SendMessageOptions.DontRequireReceiver);
 			
-			bool stopSound = true;
+			bool Esound = true;
 			
-			GameObject.FindWithTag("Sound1").SendMessage("Esound", stopSound, SendMessageOptions.DontRequireReceiver);
+			GameObject.FindWithTag("Sound1").SendMessage("Esound", Esound, SendMessageOptions.DontRequireReceiver);
 			
 			
 		}

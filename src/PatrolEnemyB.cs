@@ -119,9 +119,9 @@ public class PatrolEnemyB : MonoBehaviour {
 			// Also sends HanPlus to the "WeaponHan" object; the receiver is optional.
 			GameObject.FindWithTag("WeaponHan").SendMessage("HanPlus", disapper, SendMessageOptions.DontRequireReceiver);
 			
-			bool stopSound = true;
+			bool Esound = true;
 			
-			GameObject.FindWithTag("Sound1").SendMessage("Esound", stopSound, SendMessageOptions.DontRequireReceiver);
+			GameObject.FindWithTag("Sound1").SendMessage("Esound", Esound, SendMessageOptions.DontRequireReceiver);
 			
 		}
 		

@@ -20,8 +20,8 @@ public class Sound1 : UnityEngine.MonoBehaviour {
     /// on.
     /// </summary>
     public virtual void Start() {
-        int perfs = UnityEngine.PlayerPrefs.GetInt("music");
-        if (perfs == 1) {
+        int musicvalue = UnityEngine.PlayerPrefs.GetInt("music");
+        if (musicvalue == 1) {
             this.stopsound = true;
         }
         else {

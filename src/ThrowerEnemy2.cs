@@ -112,9 +112,9 @@ public class ThrowerEnemy2 : MonoBehaviour {
 			// Tells the "enemyAttacker_2" object that this enemy is gone.
 			GameObject.FindWithTag("enemyAttacker_2").SendMessage("EnemyComeout", disapper, SendMessageOptions.DontRequireReceiver);
 			
-			bool stopSound = true;
+			bool Esound = true;
 			
-			GameObject.FindWithTag("Sound1").SendMessage("Esound", stopSound, SendMessageOptions.DontRequireReceiver);
+			GameObject.FindWithTag("Sound1").SendMessage("Esound", Esound, SendMessageOptions.DontRequireReceiver);
 		
 		
 		}

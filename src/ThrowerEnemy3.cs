@@ -112,9 +112,9 @@ public class ThrowerEnemy3 : MonoBehaviour {
 			// Tells the "enemyAttacker_3" object that this enemy has left.
 			GameObject.FindWithTag("enemyAttacker_3").SendMessage("EnemyComeout", disapper, SendMessageOptions.DontRequireReceiver);
 			
-			bool stopSound = true;
+			bool Esound = true;
 			
-			GameObject.FindWithTag("Sound1").SendMessage("Esound", stopSound, SendMessageOptions.DontRequireReceiver);
+			GameObject.FindWithTag("Sound1").SendMessage("Esound", Esound, SendMessageOptions.DontRequireReceiver);
 		
 		
 		}

@@ -61,15 +61,15 @@ public class bosshitbyplayer : MonoBehaviour
 		// can drop below zero from a Boom hit.
 		if(health<=0)
 		{
-		    var eak = true;
+		    var disappear = true;
 			if(GameObject.FindWithTag("enemyWeapon"))
-			GameObject.FindWithTag("enemyWeapon").SendMessage("DisforBoss",eak,SendMessageOptions.DontRequireReceiver);
-			var eak2 = true;
-			GameObject.FindWithTag("hopeUdead").SendMessage("AddBossScore",eak2,SendMessageOptions.DontRequireReceiver);
-			var ybig = true;
+			GameObject.FindWithTag("enemyWeapon").SendMessage("DisforBoss",disappear,SendMessageOptions.DontRequireReceiver);
+			var bossScore = true;
+			GameObject.FindWithTag("hopeUdead").SendMessage("AddBossScore",bossScore,SendMessageOptions.DontRequireReceiver);
+			var playerwin = true;
 			Destroy(GameObject.FindWithTag("enemy1"));
 			Destroy(GameObject.FindWithTag("enemy2"));
-			GameObject.FindWithTag("player").SendMessage("PlayerWin",ybig,SendMessageOptions.DontRequireReceiver);
+			GameObject.FindWithTag("player").SendMessage("PlayerWin",playerwin,SendMessageOptions.DontRequireReceiver);
 			((Behaviour)GameObject.FindWithTag("MainCamera").GetComponent("earthquack")).enabled = false;
 			Destroy(GameObject.FindWithTag("Enemy_SK"));
 			Destroy(GameObject.FindWithTag("Enemy_SK1"));

@@ -102,8 +102,8 @@ public class effect : UnityEngine.MonoBehaviour {
     public virtual void Start() {
         // A stored value of 1 means music is muted; a missing key reads as 0, so sound is on by
         // default.
-        int perfs = UnityEngine.PlayerPrefs.GetInt("music");
-        if (perfs == 1) {
+        int musicvalue = UnityEngine.PlayerPrefs.GetInt("music");
+        if (musicvalue == 1) {
             this.stopsound = true;
         }
         else {

@@ -30,19 +30,19 @@ public class giftstatement : MonoBehaviour
 			switch (lucky) {
 			case 0:
 				Instantiate(luckyblood, transform.position, transform.rotation);
-				bool www = true;
-				GameObject.FindWithTag("player").SendMessage("PlusBlood", www, SendMessageOptions.DontRequireReceiver);
+				bool blood = true;
+				GameObject.FindWithTag("player").SendMessage("PlusBlood", blood, SendMessageOptions.DontRequireReceiver);
 				break;
 			case 1:
 				Instantiate(luckyhan, transform.position, transform.rotation);
-				bool flg = true;
-				GameObject.FindWithTag("WeaponHan").SendMessage("HanPlus", flg, SendMessageOptions.DontRequireReceiver);
+				bool han = true;
+				GameObject.FindWithTag("WeaponHan").SendMessage("HanPlus", han, SendMessageOptions.DontRequireReceiver);
 				break;
 			case 2:
 				// Spawns the luckyhan effect for the bomb reward too.
 				Instantiate(luckyhan, transform.position, transform.rotation);
-				bool ffff = true;
-				GameObject.FindWithTag("WeaponBoom").SendMessage("BoomPlus", ffff, SendMessageOptions.DontRequireReceiver);
+				bool bomb = true;
+				GameObject.FindWithTag("WeaponBoom").SendMessage("BoomPlus", bomb, SendMessageOptions.DontRequireReceiver);
 				break;
 			}
 		}

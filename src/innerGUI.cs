@@ -84,26 +84,26 @@ public class innerGUI : MonoBehaviour
 			index += healthPieImages.Length;
 		Texture2D tex2D = healthPieImages[index];
 		// A lifeNum outside 0–3 draws no life image.
-		int qw_ = LifeNumber.lifeNum;
-		if (qw_ == 0)
+		int lifeNum = LifeNumber.lifeNum;
+		if (lifeNum == 0)
 		{
 			DrawImageBottomAligned(lifeOffset, lifeImage[0]);
 		}
 		else
 		{
-			if (qw_ == 1)
+			if (lifeNum == 1)
 			{
 				DrawImageBottomAligned(lifeOffset, lifeImage[1]);
 			}
 			else
 			{
-				if (qw_ == 2)
+				if (lifeNum == 2)
 				{
 					DrawImageBottomAligned(lifeOffset, lifeImage[2]);
 				}
 				else
 				{
-					if (qw_ == 3)
+					if (lifeNum == 3)
 						DrawImageBottomAligned(lifeOffset, lifeImage[3]);
 				}
 			}
