@@ -13,7 +13,7 @@ public class Rocket : UnityEngine.MonoBehaviour
 	}
 	public void  Update ()
 	{
-		UnityEngine.RaycastHit hit = default(UnityEngine.RaycastHit);
+		UnityEngine.RaycastHit hit;
 		// The ray reaches only as far as the rocket covers this frame at its speed, so a hit means
 		// contact before the next update.
 		if (UnityEngine.Physics.Raycast (transform.position, transform.forward, out hit, speed * UnityEngine.Time.deltaTime))

@@ -37,7 +37,7 @@ public class ScreenCrossFadePro : UnityEngine.MonoBehaviour
 	{
 		// The shader draws _RenderTex times _Color with alpha blending and no depth test, so
 		// _Color's alpha alone sets the overlay's opacity.
-		mat = new UnityEngine.Material ((((((((((((((("Shader \"Transparent/Unlit\" {" + "Properties {") + "\t_Color (\"Main Color\", Color) = (1,1,1,1)") + "}") + "SubShader {") + "\tPass {") + "\t\tZTest Always ZWrite Off Cull Off Alphatest Greater 0 ColorMask RGB Lighting Off") + "\t\tBlend SrcAlpha OneMinusSrcAlpha") + "\t\tSetTexture [_RenderTex] {") + "\t\t\tconstantColor [_Color]") + "\t\t\tCombine texture * constant, texture * constant") + "\t\t}") + "\t}") + "}") + "}"));
+		mat = new UnityEngine.Material ("Shader \"Transparent/Unlit\" {" + "Properties {" + "\t_Color (\"Main Color\", Color) = (1,1,1,1)" + "}" + "SubShader {" + "\tPass {" + "\t\tZTest Always ZWrite Off Cull Off Alphatest Greater 0 ColorMask RGB Lighting Off" + "\t\tBlend SrcAlpha OneMinusSrcAlpha" + "\t\tSetTexture [_RenderTex] {" + "\t\t\tconstantColor [_Color]" + "\t\t\tCombine texture * constant, texture * constant" + "\t\t}" + "\t}" + "}" + "}");
 		
 		// Removing the AudioListener avoids having two listeners while this camera is enabled
 		// alongside the active one.

@@ -12,7 +12,6 @@ public class Sound : UnityEngine.MonoBehaviour {
     
     public Sound() {
         this.stopsound = false;
-        return;
     }
     
     /// <summary>
@@ -27,7 +26,6 @@ public class Sound : UnityEngine.MonoBehaviour {
         else {
             this.stopsound = false;
         }
-        return;
     }
     
     public virtual void Update() {
@@ -42,7 +40,6 @@ public class Sound : UnityEngine.MonoBehaviour {
                 UnityEngine.PlayerPrefs.SetInt("music", 0);
             }
         }
-        return;
     }
     
     public virtual void Bsound(bool boom) {
@@ -51,7 +48,6 @@ public class Sound : UnityEngine.MonoBehaviour {
             this.audio.clip = this.boomsound;
             this.audio.Play();
         }
-        return;
     }
     
     public virtual void WinSound(bool wsound) {
@@ -59,7 +55,6 @@ public class Sound : UnityEngine.MonoBehaviour {
             this.audio.clip = this.Wingame;
             this.audio.Play();
         }
-        return;
     }
     
     public virtual void Main() {

@@ -12,7 +12,6 @@ public class Sound1 : UnityEngine.MonoBehaviour {
     
     public Sound1() {
         this.stopsound = false;
-        return;
     }
     
     /// <summary>
@@ -27,7 +26,6 @@ public class Sound1 : UnityEngine.MonoBehaviour {
         else {
             this.stopsound = false;
         }
-        return;
     }
     
     public virtual void Update() {
@@ -41,7 +39,6 @@ public class Sound1 : UnityEngine.MonoBehaviour {
                 UnityEngine.PlayerPrefs.SetInt("music", 0);
             }
         }
-        return;
     }
     
     /// <summary>

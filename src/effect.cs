@@ -87,7 +87,6 @@ public class effect : UnityEngine.MonoBehaviour {
         this.stopsound = false;
         this.toolbarInt = 0;
         this.viewchange = 0;
-        return;
     }
     
     /// <summary>
@@ -96,7 +95,6 @@ public class effect : UnityEngine.MonoBehaviour {
     /// </summary>
     public virtual void EnemyMin(bool min) {
         this.enemyLeft = this.enemyLeft - 1;
-        return;
     }
     
     public virtual void Start() {
@@ -129,7 +127,6 @@ public class effect : UnityEngine.MonoBehaviour {
         }
         // Writes the view back so the key exists for later scenes even when it was unset.
         UnityEngine.PlayerPrefs.SetInt("View", this.toolbarInt);
-        return;
     }
     
     /// <summary>
@@ -202,7 +199,6 @@ public class effect : UnityEngine.MonoBehaviour {
                 }
             }
         }
-        return;
     }
     
     /// <summary>
@@ -362,7 +358,6 @@ public class effect : UnityEngine.MonoBehaviour {
                 }
             }
         }
-        return;
     }
     
     /// <summary>
@@ -371,7 +366,6 @@ public class effect : UnityEngine.MonoBehaviour {
     public virtual void TriggerGameOver(bool can) {
         this.change = true;
         this.effectchange = 2;
-        return;
     }
     
     public virtual void Main() {
